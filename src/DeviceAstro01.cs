@@ -29,6 +29,25 @@ namespace Timer
 
         byte MaxSnCount;
 
+        /// <summary>
+        /// A new device: the header and settings blocks are packets 1 and 2 (byte 0), programs
+        /// follow from 3.
+        /// </summary>
+        public DeviceAstro01(byte status)
+        {
+            this.Status = status;
+            this.ProgramList = new List<ProgramAstro01>();
+            this.iPacketTime = new byte[64];
+            this.iPacketTime[0] = 1;
+            this.iPacketDevice = new byte[64];
+            this.iPacketDevice[0] = 2;
+            this.iPacketPrograms = new List<byte[]>();
+            this.iSunriseHour = new int[7];
+            this.iSunriseMinute = new int[7];
+            this.iSunsetHour = new int[7];
+            this.iSunsetMinute = new int[7];
+        }
+
         #region Get Set u
 
 

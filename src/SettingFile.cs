@@ -36,9 +36,7 @@ namespace Timer
       try
       {
         SW = new StreamWriter(new FileStream(".\\timaya.exe.cfg", FileMode.Create, FileAccess.Write));
-        // No space is written after the key, so LoadSettings splits on ' ', never sees the
-        // "Settings" key and keeps the current parameter.
-        SW.WriteLine("LastUsedSetting" + Settings.GetParameter());
+        SW.WriteLine(s_LastSetting + " " + Settings.GetParameter());
       }
       catch (Exception)
       {

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace Timer
+{
+    public class FormAbout : Form
+    {
+        public FormAbout()
+        {
+        }
+    }
+}

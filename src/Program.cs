@@ -1,0 +1,18 @@
+using System;
+using System.Windows.Forms;
+
+namespace Timer
+{
+    internal static class Program
+    {
+        [STAThread]
+        private static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            SettingFile.LoadSettings();
+            Language.GetInstance().SetCulture(Settings.GetParameter());
+            Application.Run(new MDIParent());
+        }
+    }
+}

@@ -1,0 +1,37 @@
+namespace Timer
+{
+    /// <summary>
+    /// The program's own settings: the language index that SettingFile saves in timaya.exe.cfg.
+    /// </summary>
+    internal static class Settings
+    {
+        private static int parameter;
+
+        public static int GetParameter()
+        {
+            return parameter;
+        }
+
+        public static void SetParameter(int value)
+        {
+            parameter = value;
+        }
+
+        /// <summary>
+        /// The language index the Help menu picks its file by.
+        /// </summary>
+        public static int zi()
+        {
+            return parameter;
+        }
+
+        /// <summary>
+        /// Applies the language index and saves it to the config file.
+        /// </summary>
+        public static void zk()
+        {
+            Language.GetInstance().SetCulture(parameter);
+            SettingFile.ResetSettings();
+        }
+    }
+}

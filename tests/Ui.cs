@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace Timer.Tests
+{
+    /// <summary>
+    /// Test helpers: answer the modal dialogs a call opens, reach a form's private controls, and
+    /// run in a scratch folder (the program keeps timaya.exe.cfg in the working directory).
+    /// </summary>
+    static class Ui
+    {
+        /// <summary>
+        /// Runs the action while a timer hands every form it opens to the handler, once each.
+        /// Returns the forms that were seen.
+        /// </summary>
+        public static List<Form> WithDialogs(Action action, Action<Form> handler)
+        {
+            List<Form> before = new List<Form>();
+            foreach (Form f in Application.OpenForms)
+                before.Add(f);
+            List<Form> seen = new List<Form>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                List<Form> open = new List<Form>();
+                foreach (Form f in Application.OpenForms)
+                    open.Add(f);
+                foreach (Form f in open)
+                {
+                    if (!before.Contains(f) && !seen.Contains(f) && f.Visible)
+                    {
+                        seen.Add(f);
+                        handler(f);
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return seen;
+        }
+
+        public static T Get<T>(object owner, string name)
+        {
+            Type type = owner as Type ?? owner.GetType();
+            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+            return (T)field.GetValue(owner is Type ? null : owner);
+        }
+
+        public static void Click(object owner, string button)
+        {
+            Get<Button>(owner, button).PerformClick();
+        }
+
+        /// <summary>
+        /// Answers the device choice with the named radio button.
+        /// </summary>
+        public static void ChooseDevice(Form form, string radio)
+        {
+            if (form is FormDeviceSelection)
+            {
+                Get<RadioButton>(form, radio).Checked = true;
+                Click(form, "btnNext");
+            }
+            else
+            {
+                form.Close();
+            }
+        }
+
+        public static string ScratchFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "timaya-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Environment.CurrentDirectory = dir;
+            return dir;
+        }
+    }
+}
