@@ -20,6 +20,22 @@ namespace Timer
         byte _timeSecond;
         byte _days;
 
+        public ProgramAstro01(int programNo, int programType, int relay, int status, int astroMode, int timeMode, sbyte offsetHour, sbyte offsetMinute, byte timeHour, byte timeMinute, byte timeSecond, byte days)
+        {
+            this._programNo = programNo;
+            this._programType = programType;
+            this._relay = relay;
+            this._status = status;
+            this._astroMode = astroMode;
+            this._timeMode = timeMode;
+            this._offsetHour = offsetHour;
+            this._offsetMinute = offsetMinute;
+            this._timeHour = timeHour;
+            this._timeMinute = timeMinute;
+            this._timeSecond = timeSecond;
+            this._days = days;
+        }
+
         #region Generic
 
         public int ProgramNo
