@@ -8,6 +8,14 @@ namespace Timer
         [STAThread]
         private static void Main()
         {
+            try
+            {
+                Encryption.DecryptingLicenseProvider.InitializeLicensing();
+            }
+            catch (System.ComponentModel.LicenseException)
+            {
+                return;
+            }
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             SettingFile.LoadSettings();
