@@ -64,7 +64,8 @@ namespace Timer.Tests
         }
 
         /// <summary>
-        /// Answers the device choice with the named radio button.
+        /// Answers the device choice with the named radio button, and "No" to the question about
+        /// unsaved programs that an editor left from an earlier test asks.
         /// </summary>
         public static void ChooseDevice(Form form, string radio)
         {
@@ -75,8 +76,25 @@ namespace Timer.Tests
             }
             else
             {
-                form.Close();
+                Answer(form, DialogResult.No);
             }
+        }
+
+        /// <summary>
+        /// Presses the message box button named by the result, or closes the form.
+        /// </summary>
+        public static void Answer(Form form, DialogResult result)
+        {
+            foreach (Control c in form.Controls)
+            {
+                Button b = c as Button;
+                if (b != null && b.Text == result.ToString())
+                {
+                    b.PerformClick();
+                    return;
+                }
+            }
+            form.Close();
         }
 
         public static string ScratchFolder()
