@@ -850,12 +850,13 @@ namespace Timer
                 // boxes that are being used as the source.
                 load = true;
 
-                // Text is set rather than Value; with ReadOnly set the control still parses it.
-                // The Value handlers then update the hemisphere labels and flags.
-                NumericUpDown00.Text = district.Code.ToString();
-                NumericUpDown01.Text = district.Start.ToString();
-                NumericUpDown02.Text = district.End.ToString();
-                NumericUpDown03.Text = district.Limit.ToString();
+                // Value is set, not Text: Mono's NumericUpDown drops the first Text set on a box
+                // whose text never changed. The Value handlers then update the hemisphere labels
+                // and flags.
+                NumericUpDown00.Value = district.Code;
+                NumericUpDown01.Value = district.Start;
+                NumericUpDown02.Value = district.End;
+                NumericUpDown03.Value = district.Limit;
 
 
                 ComboBoxOffSet.SelectedIndex = ConvertToIndexOffSet(district.Weight);
