@@ -106,8 +106,9 @@ namespace Timer.Tests
         [Test]
         public void AnkaraPrayerTimesMatchTheTurkishOnes()
         {
-            // Diyanet İşleri Başkanlığı, Ankara, 2024-06-21, by its published method (fajr 18°,
-            // isha 17°; sunrise -7, dhuhr +5, asr +4, maghrib +7 minutes).
+            // Diyanet İşleri Başkanlığı, Ankara, 2024-06-21, worked out by its published method
+            // (fajr 18°, isha 17°; sunrise -7, dhuhr +5, asr +4, maghrib +7 minutes), not read off
+            // its daily table.
             int[,] diyanet = { { 3, 17 }, { 5, 13 }, { 12, 55 }, { 16, 53 }, { 20, 27 }, { 22, 15 } };
             MDIParent.SetDeviceCode(eDeviceCode.DEVICE5);
             DeviceAstro01 device = Place(39, 56, 32, 52, 0x11, 3);
