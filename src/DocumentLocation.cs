@@ -13,9 +13,7 @@ namespace Timer
 
     public DocumentLocation()
     {
-      // The folder of timaya.exe; unlike Application.ExecutablePath it stays so when a test runner
-      // hosts the assembly.
-      XmlAdress = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Paket\\Konum.xml");
+      XmlAdress = Path.GetDirectoryName(Application.ExecutablePath) + "\\Paket\\Konum.xml";
     }
 
     public List<Country2> LoadCountries()
