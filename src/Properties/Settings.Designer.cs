@@ -21,6 +21,16 @@ namespace Timer.Properties
     {
     }
 
+    [global::System.Configuration.ApplicationScopedSettingAttribute()]
+    [global::System.Configuration.DefaultSettingValueAttribute("")]
+    public string DevicePath
+    {
+      get
+      {
+        return ((string)(this["DevicePath"]));
+      }
+    }
+
     static Settings()
     {
       Settings.defaultInstance = ((Settings)(global::System.Configuration.SettingsBase.Synchronized(new Settings())));
