@@ -970,6 +970,7 @@ namespace Timer
         private void ButtonCancel_Click(object sender, EventArgs e)
         {
             // Closing without writing leaves the header and settings blocks untouched.
+            this.DialogResult = DialogResult.Cancel;
             this.Dispose();
         }
 
@@ -1022,6 +1023,7 @@ namespace Timer
                 _device.CalculateSchedule(DateTime.Now);
             }
 
+            this.DialogResult = DialogResult.OK;
             this.Dispose();
         }
 
@@ -1121,6 +1123,7 @@ namespace Timer
             // control.
             if (e.KeyChar == 27) // ESC
             {
+                this.DialogResult = DialogResult.Cancel;
                 this.Dispose();
             }
         }

@@ -59,6 +59,10 @@ namespace Timer
                 MDIParent.SetDefaultLevel(56);
             }
 
+            // Closing by the dialog result re-enables the owner; Mono leaves it disabled when a
+            // modal form is only disposed.
+            this.FormClosing -= new FormClosingEventHandler(this.frmDeviceSelect_FormClosing);
+            this.DialogResult = DialogResult.OK;
             this.Dispose();
         }
 

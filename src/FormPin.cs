@@ -105,6 +105,7 @@ namespace Timer
             device.GetSettingsBlock()[29] = (byte)(num & 255);
             // Set before Dispose so PromptForPin can tell OK from Cancel once ShowDialog returns.
             okFlag = true;
+            this.DialogResult = DialogResult.OK;
             base.Dispose();
         }
         
@@ -123,6 +124,7 @@ namespace Timer
         private void Button_Click_1(object sender, global::System.EventArgs e)
         {
             // Closes without writing to the settings block, so PromptForPin reports Cancel.
+            this.DialogResult = DialogResult.Cancel;
             base.Dispose();
         }
 

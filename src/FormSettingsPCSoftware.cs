@@ -142,11 +142,13 @@ namespace Timer
             {
                 Settings.SetParameter(ComboBoxLanguage.SelectedIndex);
             }
+            this.DialogResult = DialogResult.OK;
             this.Dispose();
         }
 
         private void ButtonCancel_Click(object sender, EventArgs e)
         {
+            this.DialogResult = DialogResult.Cancel;
             this.Dispose();
         }
     }

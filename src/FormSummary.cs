@@ -671,10 +671,12 @@ namespace Timer
                 fromDevice.Cancel_Click();
             }
             // Disposing closes the form whether or not an owner was present.
+            this.DialogResult = DialogResult.OK;
             base.Dispose();
         }
         private void buttonCancel_Click (object sender, EventArgs e)
         {
+            this.DialogResult = DialogResult.Cancel;
             base.Dispose();
         }
         /// <summary>

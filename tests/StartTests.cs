@@ -34,6 +34,24 @@ namespace Timer.Tests
         }
 
         [Test]
+        public void ClosedDialogsGiveTheMainWindowBack()
+        {
+            MDIParent mdi = null;
+            Ui.WithDialogs(() => mdi = new MDIParent(), f => Ui.ChooseDevice(f, "rd_ips002"));
+            mdi.Show();
+            string[,] dialogs = { { "fileMenuNew_Click", "btnNext" }, { "optionsFormSettings_Click", "ButtonCancel" }, { "toolStripButtonWriteDevice_Click", "buttonCancel" } };
+
+            for (int i = 0; i < dialogs.GetLength(0); i++)
+            {
+                string button = dialogs[i, 1];
+                Ui.WithDialogs(() => typeof(MDIParent).GetMethod(dialogs[i, 0], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(mdi, new object[] { null, null }),
+                    f => Ui.Click(f, button));
+                Assert.IsTrue(mdi.Enabled, dialogs[i, 0]);
+            }
+            mdi.Dispose();
+        }
+
+        [Test]
         public void LanguageIndexIsSavedAndReadBack()
         {
             Settings.SetParameter(2);
