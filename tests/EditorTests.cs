@@ -65,8 +65,7 @@ namespace Timer.Tests
             Assert.IsTrue(editor.ul("y.p2astplus"));
             Assert.IsFalse(editor.sv());
 
-            Ui.WithDialogs(() => typeof(MDIParent).GetMethod("fileMenuNew_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(mdi, new object[] { null, null }),
-                f => Ui.ChooseDevice(f, "rd_ipd002"));
+            Ui.WithDialogs(() => Ui.Menu(mdi, "fileMenuNew_Click"), f => Ui.ChooseDevice(f, "rd_ipd002"));
             editor = Ui.Get<FormDeviceAstro01>(typeof(MDIParent), "form");
             Assert.AreEqual(0, editor.sx().Count);
             editor.um("y.p2astplus");

@@ -44,8 +44,7 @@ namespace Timer.Tests
             for (int i = 0; i < dialogs.GetLength(0); i++)
             {
                 string button = dialogs[i, 1];
-                Ui.WithDialogs(() => typeof(MDIParent).GetMethod(dialogs[i, 0], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(mdi, new object[] { null, null }),
-                    f => Ui.Click(f, button));
+                Ui.WithDialogs(() => Ui.Menu(mdi, dialogs[i, 0]), f => Ui.Click(f, button));
                 Assert.IsTrue(mdi.Enabled, dialogs[i, 0]);
             }
             mdi.Dispose();

@@ -58,6 +58,14 @@ namespace Timer.Tests
             return (T)field.GetValue(owner is Type ? null : owner);
         }
 
+        /// <summary>
+        /// Runs a menu handler of the main window, as its menu item would.
+        /// </summary>
+        public static void Menu(MDIParent mdi, string handler)
+        {
+            typeof(MDIParent).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(mdi, new object[] { null, null });
+        }
+
         public static void Click(object owner, string button)
         {
             Get<Button>(owner, button).PerformClick();
