@@ -34,7 +34,7 @@ namespace Timer
       }
       // Expects the root's first child to hold the text "MapPath" and the second child to hold one
       // element per country; any other layout gives an empty list.
-      XmlNode parentNode = doc.FirstChild;
+      XmlNode parentNode = doc.DocumentElement;
       XmlNode headNode = parentNode.FirstChild;
       XmlNode mainNode;
 

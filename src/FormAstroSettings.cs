@@ -433,7 +433,7 @@ namespace Timer
             this.ButtonLatitude.Name = "ButtonLatitude";
             this.ButtonLatitude.Size = new System.Drawing.Size(20, 20);
             this.ButtonLatitude.TabIndex = 26;
-            this.ButtonLatitude.Text = "S";
+            this.ButtonLatitude.Text = "W";
             this.ButtonLatitude.UseVisualStyleBackColor = true;
             this.ButtonLatitude.Visible = false;
             this.ButtonLatitude.Click += new System.EventHandler(this.ButtonLatitude_Click);
@@ -444,7 +444,7 @@ namespace Timer
             this.ButtonLongitude.Name = "ButtonLongitude";
             this.ButtonLongitude.Size = new System.Drawing.Size(20, 20);
             this.ButtonLongitude.TabIndex = 25;
-            this.ButtonLongitude.Text = "W";
+            this.ButtonLongitude.Text = "N";
             this.ButtonLongitude.UseVisualStyleBackColor = true;
             this.ButtonLongitude.Visible = false;
             this.ButtonLongitude.Click += new System.EventHandler(this.ButtonLongitude_Click);
@@ -976,6 +976,14 @@ namespace Timer
 
         private void ButtonOK_Click(object sender, EventArgs e)
         {
+            // device is null: there is nothing to write, so the dialog just closes
+            if (_device == null)
+            {
+                this.DialogResult = DialogResult.OK;
+                this.Dispose();
+                return;
+            }
+
             // clear use timesync
             _device.GetHeaderBlock()[2] = 
                 (byte)(_device.GetHeaderBlock()[2] & (~(byte)(0x18)));
@@ -1051,7 +1059,7 @@ namespace Timer
             else
             {
                 Use_Longitude = true;
-                ButtonLongitude.Text = "W";
+                ButtonLongitude.Text = "N";
                 Title07.Text = Language.GetInstance().GetResourceManager().GetString("TextNorth", Language.GetInstance().GetCulture());
 
             }
@@ -1068,7 +1076,7 @@ namespace Timer
             else
             {
                 Use_Latitude = true;
-                ButtonLatitude.Text = "S";
+                ButtonLatitude.Text = "W";
                 Title08.Text = Language.GetInstance().GetResourceManager().GetString("TextEast", Language.GetInstance().GetCulture());
             }
         }

@@ -77,8 +77,9 @@ namespace Timer
 
         private void frmDeviceSelect_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Cancelling every close request leaves Next as the only way out of the dialog.
-            e.Cancel = true;
+            // Cancelling the user's close requests leaves Next as the only way out of the dialog;
+            // a shutdown or an application exit still closes it.
+            e.Cancel = (e.CloseReason == CloseReason.UserClosing);
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace Timer
     
     public class FormProgressBar : global::System.Windows.Forms.Form
     {
-        private bool end;
+        private volatile bool end;
         
         private global::System.ComponentModel.IContainer components;
 
@@ -33,12 +33,13 @@ namespace Timer
                 {
                     base.Show();
                     this.progressBreak.Value = 0;
-                    // Loops until SetStopRequested(true) is called; since end is read without
-                    // locking or volatile, a caller on another thread may not be seen promptly.
+                    // Loops until SetStopRequested(true) is called, from any thread; the window's
+                    // messages are handled on each pass so that it paints and animates.
                     while (!end)
                     {
                         this.progressBreak.Value++;
                         Thread.Sleep(100);
+                        Application.DoEvents();
                         // Wraps back to Minimum on reaching Maximum, so the increment never goes
                         // past Maximum and throws.
                         if (this.progressBreak.Value == this.progressBreak.Maximum)

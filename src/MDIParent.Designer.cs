@@ -406,57 +406,59 @@ namespace Timer
                 }
             }
 
-            OpenFileDialog openFileDialog = new OpenFileDialog();
-            openFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            openFileDialog.Filter = StringResources.ResourceLookup.acp(3438);
-            if ((openFileDialog.ShowDialog(this) == DialogResult.OK) && (openFileDialog.FileName != ""))
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
             {
-                char[] separator = { '.' };
-                string[] extArray = openFileDialog.SafeFileName.Split(separator);
-                string ext = extArray[extArray.Length - 1].Trim();
-                if (ext == "page1")
+                openFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+                openFileDialog.Filter = StringResources.ResourceLookup.acp(3438);
+                if ((openFileDialog.ShowDialog(this) == DialogResult.OK) && (openFileDialog.FileName != ""))
                 {
-                    MDIParent.SetDefaultLevel(24);
-                    MDIParent.SetDeviceCode(eDeviceCode.Default);
-                }
-                else if (ext == "p2ast")
-                {
-                    MDIParent.SetDefaultLevel(100);
-                    MDIParent.SetDeviceCode(eDeviceCode.Page2Astro);
-                }
-                else if (ext == "p2astplus")
-                {
-                    MDIParent.SetDefaultLevel(56);
-                    MDIParent.SetDeviceCode(eDeviceCode.Page2AstroPlus);
-                }
-                else if (ext == "p2astdt")
-                {
-                    MDIParent.SetDefaultLevel(56);
-                    MDIParent.SetDeviceCode(eDeviceCode.Page2AstroDTLite);
-                }
-                else if (ext == "RGB")
-                {
-                    MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3532), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3600), Language.GetInstance().GetCulture()), MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    return;
-                }
-                else
-                {
-                    MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3620), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3650), Language.GetInstance().GetCulture()), MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    return;
-                }
+                    char[] separator = { '.' };
+                    string[] extArray = openFileDialog.SafeFileName.Split(separator);
+                    string ext = extArray[extArray.Length - 1].Trim();
+                    if (ext == "page1")
+                    {
+                        MDIParent.SetDefaultLevel(24);
+                        MDIParent.SetDeviceCode(eDeviceCode.Default);
+                    }
+                    else if (ext == "p2ast")
+                    {
+                        MDIParent.SetDefaultLevel(100);
+                        MDIParent.SetDeviceCode(eDeviceCode.Page2Astro);
+                    }
+                    else if (ext == "p2astplus")
+                    {
+                        MDIParent.SetDefaultLevel(56);
+                        MDIParent.SetDeviceCode(eDeviceCode.Page2AstroPlus);
+                    }
+                    else if (ext == "p2astdt")
+                    {
+                        MDIParent.SetDefaultLevel(56);
+                        MDIParent.SetDeviceCode(eDeviceCode.Page2AstroDTLite);
+                    }
+                    else if (ext == "RGB")
+                    {
+                        MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3532), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3600), Language.GetInstance().GetCulture()), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        return;
+                    }
+                    else
+                    {
+                        MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3620), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3650), Language.GetInstance().GetCulture()), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        return;
+                    }
 
-                if (MDIParent.form != null)
-                {
-                    MDIParent.form.Close();
-                    MDIParent.form.Dispose();
-                }
+                    if (MDIParent.form != null)
+                    {
+                        MDIParent.form.Close();
+                        MDIParent.form.Dispose();
+                    }
 
-                MDIParent.form = null;
-                this.skipDeviceSelection = true;
-                this.fileMenuNew_Click(null, null);
-                this.skipDeviceSelection = false;
-                MDIParent.form.um(openFileDialog.FileName);
-                this.fileName = openFileDialog.FileName;
+                    MDIParent.form = null;
+                    this.skipDeviceSelection = true;
+                    this.fileMenuNew_Click(null, null);
+                    this.skipDeviceSelection = false;
+                    MDIParent.form.um(openFileDialog.FileName);
+                    this.fileName = openFileDialog.FileName;
+                }
             }
         }
         

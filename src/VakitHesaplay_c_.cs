@@ -434,7 +434,7 @@ namespace Timer
       }
       else if ((int) num7 < (int) num5)
       {
-        num5 = num5 - 1.0;
+        num5 = Math.Floor(num5);
       }
       return (int) num5;
     }

@@ -67,6 +67,14 @@ namespace Timer.Tests
         }
 
         [Test]
+        public void OkWithoutADeviceClosesTheDialog()
+        {
+            DialogResult result = DialogResult.None;
+            Ui.WithDialogs(() => result = new FormAstroSettings(null).ShowDialog(), f => Ui.Click(f, "ButtonOK"));
+            Assert.AreEqual(DialogResult.OK, result);
+        }
+
+        [Test]
         public void SouthWestPlaceGetsItsSunTimes()
         {
             // timeanddate.com, Buenos Aires, 2024-06-21: sunrise 08:00, sunset 17:50.
@@ -122,13 +130,28 @@ namespace Timer.Tests
         }
 
         [Test]
-        public void MissingLocationFileGivesNoCountries()
+        public void LocationFileLoadsAfterAnXmlDeclarationAndAMissingOneGivesNoCountries()
         {
             DocumentLocation location = new DocumentLocation();
-            typeof(DocumentLocation).GetField("XmlAdress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(location, "Paket\\missing.xml");
+            System.Reflection.FieldInfo adress = typeof(DocumentLocation).GetField("XmlAdress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            System.IO.File.WriteAllText("declared.xml", "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" + System.IO.File.ReadAllText((string)adress.GetValue(location)));
+            adress.SetValue(location, "declared.xml");
+            Assert.AreEqual(4, location.LoadCountries().Count);
 
+            adress.SetValue(location, "Paket\\missing.xml");
             Assert.AreEqual(0, location.LoadCountries().Count);
+        }
+
+        [Test]
+        public void PrayerClocksKeepTheMinuteOfTheirTimes()
+        {
+            // Devices other than DEVICE5 get the basic times, which add no minute offsets.
+            DeviceAstro01 device = Place(39, 56, 32, 52, 0x11, 3);
+            device.GetHeaderBlock()[3] = 0x60;
+            device.CalculatePrayerTimes(June21);
+            foreach (VakitHesaplayıcı.Namaz day in device.GetPrayerTimes())
+                for (int k = 0; k < 6; k++)
+                    Assert.Less(Math.Abs(day.Clocks[k].Hour * 60 + day.Clocks[k].dakika - day.Times[k] * 60), 1.0, day.Times[k] + " h");
         }
 
         // Runs Simulate on an editor holding one astro program (sunset +30 minutes, Monday only)

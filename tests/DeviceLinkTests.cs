@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -71,6 +72,12 @@ namespace Timer.Tests
             return done();
         }
 
+        static void CloseAllButProgress(Form form)
+        {
+            if (!(form is FormProgressBar))
+                form.Close();
+        }
+
         [Test]
         public void StatusAnswerConnectsWithTheDevicesLevelAndBattery()
         {
@@ -97,7 +104,7 @@ namespace Timer.Tests
                 editor.sx().Add(new ProgramAstro01(i + 1, 1, 1, 1, 0, 0, 0, 0, 6, (byte)i, 0, 0x1F));
             editor.checkBoxDiv.Checked = true;
 
-            var seen = Ui.WithDialogs(editor.Cancel_Click, f => f.Close());
+            var seen = Ui.WithDialogs(editor.Cancel_Click, CloseAllButProgress);
 
             DeviceAstro01 sent = MDIParent.CurrentDevice;
             var expected = new List<string> { BitConverter.ToString(sent.GetHeaderPacket()), BitConverter.ToString(sent.GetSettingsPacket()) };
@@ -108,7 +115,7 @@ namespace Timer.Tests
             Until(() => printed.Count >= 4, 2000);
             lock (printed)
                 CollectionAssert.AreEqual(expected, printed);
-            Assert.AreEqual(0, seen.Count);
+            Assert.IsInstanceOf<FormProgressBar>(seen.Single(), "the progress window shows while the write runs");
             Assert.AreEqual("The device has been written.", Ui.Get<ToolStripStatusLabel>(editor, "statusLabel").Text);
         }
 
@@ -123,10 +130,10 @@ namespace Timer.Tests
             FormDeviceAstro01 editor = Ui.Get<FormDeviceAstro01>(typeof(MDIParent), "form");
             Stopwatch watch = Stopwatch.StartNew();
 
-            var seen = Ui.WithDialogs(editor.Cancel_Click, f => f.Close());
+            var seen = Ui.WithDialogs(editor.Cancel_Click, CloseAllButProgress);
 
             Assert.Less(watch.ElapsedMilliseconds, 10000);
-            Assert.AreEqual(1, seen.Count);
+            Assert.AreEqual(1, seen.Count(f => !(f is FormProgressBar)));
             Assert.AreEqual("The device did not answer; the write failed.", Ui.Get<ToolStripStatusLabel>(editor, "statusLabel").Text);
             Assert.IsTrue(Until(() => MDIParent.GetDeviceMode() == 0, 3000));
             Assert.IsFalse(Ui.Get<ToolStripButton>(mdi, "toolStripButtonWriteDevice").Available);
