@@ -8,7 +8,7 @@ namespace Timer
     /// <summary>
     /// Dialog that picks the program's language index (0 to 3, the ones Language.SetCulture knows).
     /// OK stores it with Settings.SetParameter; the caller then applies and saves it with
-    /// Settings.zk(). Cancel leaves the index as it was.
+    /// Settings.ApplyLanguage(). Cancel leaves the index as it was.
     /// </summary>
     public class FormSettingsPCSoftware : Form
     {

@@ -635,7 +635,7 @@ namespace Timer
                 {
                     // The checkbox state is read from the owner form at build time. The text is
                     // not refreshed if it changes later.
-                    if (fromDevice.checkBoxDiv.Checked == true)
+                    if (fromDevice.checkBoxWritePrograms.Checked == true)
                     {
                         GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(11080), lg.GetCulture());
                         GPSOutputDataWindow.Text += (StringResources.ResourceLookup.Lookup(11114));
@@ -660,7 +660,7 @@ namespace Timer
             }
         }
         /// <summary>
-        /// The form is hidden before the owner's Cancel_Click runs. When no owner form exists, it
+        /// The form is hidden before the owner's WriteDevice runs. When no owner form exists, it
         /// only closes.
         /// </summary>
         private void buttonCopy_Click (object sender, EventArgs e)
@@ -668,7 +668,7 @@ namespace Timer
             if (fromDevice != null)
             {
                 this.Visible = false;
-                fromDevice.Cancel_Click();
+                fromDevice.WriteDevice();
             }
             // Disposing closes the form whether or not an owner was present.
             this.DialogResult = DialogResult.OK;

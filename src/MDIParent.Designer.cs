@@ -187,8 +187,8 @@ namespace Timer
 
                 if (MDIParent.form != null)
                 {
-                    MDIParent.form.us();
-                    MDIParent.form.ut();
+                    MDIParent.form.UpdateDeviceMode();
+                    MDIParent.form.UpdateLevel();
                 }
             }
         }
@@ -311,7 +311,7 @@ namespace Timer
         {
             if (MDIParent.form != null)
             {
-                if ((MDIParent.form.sx().Count != 0) && MDIParent.form.sv())
+                if ((MDIParent.form.GetChannelList().Count != 0) && MDIParent.form.IsModified())
                 {
                     DialogResult dialogResult = MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3302), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3344), Language.GetInstance().GetCulture()), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                     if (dialogResult == DialogResult.Cancel)
@@ -380,7 +380,7 @@ namespace Timer
             MDIParent.form.MdiParent = this;
             MDIParent.form.WindowState = FormWindowState.Maximized;
             MDIParent.form.Show();
-            MDIParent.form.tc();
+            MDIParent.form.InitializeNew();
             this.fileName = "";
         }
 
@@ -388,7 +388,7 @@ namespace Timer
         {
             if (MDIParent.form != null)
             {
-                if ((MDIParent.form.sx().Count != 0) && MDIParent.form.sv())
+                if ((MDIParent.form.GetChannelList().Count != 0) && MDIParent.form.IsModified())
                 {
                     DialogResult dialogResult = MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3370), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3412), Language.GetInstance().GetCulture()), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                     if (dialogResult == DialogResult.Cancel)
@@ -456,7 +456,7 @@ namespace Timer
                     this.skipDeviceSelection = true;
                     this.fileMenuNew_Click(null, null);
                     this.skipDeviceSelection = false;
-                    MDIParent.form.um(openFileDialog.FileName);
+                    MDIParent.form.OpenFile(openFileDialog.FileName);
                     this.fileName = openFileDialog.FileName;
                 }
             }
@@ -466,7 +466,7 @@ namespace Timer
         {
             bool saveFileOk = false;
 
-            if ((MDIParent.form == null) || (MDIParent.form.sx().Count == 0) || (!MDIParent.form.sv() && !this.saveAs))
+            if ((MDIParent.form == null) || (MDIParent.form.GetChannelList().Count == 0) || (!MDIParent.form.IsModified() && !this.saveAs))
             {
             }
             else if ((this.fileName == "") || this.saveAs)
@@ -512,7 +512,7 @@ namespace Timer
                 {
                     if (saveFileDialog.FileName != "")
                     {
-                        saveFileOk = MDIParent.form.ul(saveFileDialog.FileName);
+                        saveFileOk = MDIParent.form.SaveFile(saveFileDialog.FileName);
                     }
                 }
 
@@ -525,7 +525,7 @@ namespace Timer
             }
             else
             {
-                saveFileOk = MDIParent.form.ul(this.fileName);
+                saveFileOk = MDIParent.form.SaveFile(this.fileName);
             }
 
             if (saveFileOk)
@@ -586,8 +586,8 @@ namespace Timer
         {
             if (MDIParent.form != null)
             {
-                MDIParent.form.rn.Focus();
-                MDIParent.form.ui();
+                MDIParent.form.commitControl.Focus();
+                MDIParent.form.Simulate();
             }
         }
 
@@ -622,7 +622,7 @@ namespace Timer
 
         private void MDIParent_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if ((MDIParent.form != null) && (MDIParent.form.sx().Count != 0) && MDIParent.form.sv())
+            if ((MDIParent.form != null) && (MDIParent.form.GetChannelList().Count != 0) && MDIParent.form.IsModified())
             {
                 DialogResult dialogResult = MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(4018), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(4060), Language.GetInstance().GetCulture()), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (dialogResult == DialogResult.Cancel)
@@ -683,17 +683,17 @@ namespace Timer
         private void softwareSettingsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             new FormSettingsPCSoftware().ShowDialog();
-            Settings.zk();
+            Settings.ApplyLanguage();
             this.LocalizeControls();
             if (MDIParent.form != null)
             {
-                MDIParent.form.ur();
+                MDIParent.form.LocalizeControls();
             }
         }
 
         private void contentsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (Settings.zi() == 0)
+            if (Settings.GetParameter() == 0)
             {
                 Help.ShowHelp(this, StringResources.ResourceLookup.acp(4644));
             }

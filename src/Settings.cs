@@ -18,17 +18,9 @@ namespace Timer
         }
 
         /// <summary>
-        /// The language index the Help menu picks its file by.
-        /// </summary>
-        public static int zi()
-        {
-            return parameter;
-        }
-
-        /// <summary>
         /// Applies the language index and saves it to the config file.
         /// </summary>
-        public static void zk()
+        public static void ApplyLanguage()
         {
             Language.GetInstance().SetCulture(parameter);
             SettingFile.ResetSettings();

@@ -159,9 +159,9 @@ namespace Timer.Tests
         static List<string[]> Simulate(DeviceAstro01 device)
         {
             FormDeviceAstro01 editor = new FormDeviceAstro01(device, null);
-            editor.sx().Add(new ProgramAstro01(1, 0, 1, 1, 1, 0, 0, 30, 0, 0, 0, 0x01));
+            editor.GetChannelList().Add(new ProgramAstro01(1, 0, 1, 1, 1, 0, 0, 30, 0, 0, 0, 0x01));
             List<string[]> rows = new List<string[]>();
-            Ui.WithDialogs(editor.ui, f =>
+            Ui.WithDialogs(editor.Simulate, f =>
             {
                 DataGridView grid = (DataGridView)f.Controls[0];
                 foreach (DataGridViewRow row in grid.Rows)

@@ -101,10 +101,10 @@ namespace Timer.Tests
             Assert.IsTrue(Until(() => MDIParent.GetDeviceMode() == 1, 5000));
             FormDeviceAstro01 editor = Ui.Get<FormDeviceAstro01>(typeof(MDIParent), "form");
             for (int i = 0; i < 9; i++)
-                editor.sx().Add(new ProgramAstro01(i + 1, 1, 1, 1, 0, 0, 0, 0, 6, (byte)i, 0, 0x1F));
-            editor.checkBoxDiv.Checked = true;
+                editor.GetChannelList().Add(new ProgramAstro01(i + 1, 1, 1, 1, 0, 0, 0, 0, 6, (byte)i, 0, 0x1F));
+            editor.checkBoxWritePrograms.Checked = true;
 
-            var seen = Ui.WithDialogs(editor.Cancel_Click, CloseAllButProgress);
+            var seen = Ui.WithDialogs(editor.WriteDevice, CloseAllButProgress);
 
             DeviceAstro01 sent = MDIParent.CurrentDevice;
             var expected = new List<string> { BitConverter.ToString(sent.GetHeaderPacket()), BitConverter.ToString(sent.GetSettingsPacket()) };
@@ -130,7 +130,7 @@ namespace Timer.Tests
             FormDeviceAstro01 editor = Ui.Get<FormDeviceAstro01>(typeof(MDIParent), "form");
             Stopwatch watch = Stopwatch.StartNew();
 
-            var seen = Ui.WithDialogs(editor.Cancel_Click, CloseAllButProgress);
+            var seen = Ui.WithDialogs(editor.WriteDevice, CloseAllButProgress);
 
             Assert.Less(watch.ElapsedMilliseconds, 10000);
             Assert.AreEqual(1, seen.Count(f => !(f is FormProgressBar)));

@@ -57,25 +57,25 @@ namespace Timer.Tests
                 ClickCell(prayer, 0, 3);
             ClickCell(prayer, 0, 6);
             MDIParent.CurrentDevice.GetSettingsBlock()[33] = 41;
-            Assert.IsTrue(editor.sv());
+            Assert.IsTrue(editor.IsModified());
             byte[][] sent = new byte[3][];
             for (int i = 0; i < 3; i++)
-                sent[i] = editor.sx()[i].GetPackageData();
+                sent[i] = editor.GetChannelList()[i].GetPackageData();
 
-            Assert.IsTrue(editor.ul("y.p2astplus"));
-            Assert.IsFalse(editor.sv());
+            Assert.IsTrue(editor.SaveFile("y.p2astplus"));
+            Assert.IsFalse(editor.IsModified());
 
             Ui.WithDialogs(() => Ui.Menu(mdi, "fileMenuNew_Click"), f => Ui.ChooseDevice(f, "rd_ipd002"));
             editor = Ui.Get<FormDeviceAstro01>(typeof(MDIParent), "form");
-            Assert.AreEqual(0, editor.sx().Count);
-            editor.um("y.p2astplus");
+            Assert.AreEqual(0, editor.GetChannelList().Count);
+            editor.OpenFile("y.p2astplus");
 
-            Assert.AreEqual(3, editor.sx().Count);
+            Assert.AreEqual(3, editor.GetChannelList().Count);
             for (int i = 0; i < 3; i++)
-                CollectionAssert.AreEqual(sent[i], editor.sx()[i].GetPackageData());
+                CollectionAssert.AreEqual(sent[i], editor.GetChannelList()[i].GetPackageData());
             Assert.AreEqual(41, MDIParent.CurrentDevice.GetSettingsBlock()[33]);
             Assert.AreEqual(1, Ui.Get<DataGridView[]>(editor, "grids")[2].Rows.Count);
-            Assert.IsFalse(editor.sv());
+            Assert.IsFalse(editor.IsModified());
         }
 
         [Test]
@@ -87,7 +87,7 @@ namespace Timer.Tests
             ClickCell(astro, 0, 5);
             ClickCell(astro, 0, 11);
             ClickCell(astro, 0, 1);
-            ProgramAstro01 p = editor.sx()[0];
+            ProgramAstro01 p = editor.GetChannelList()[0];
             Assert.AreEqual(-1, p.OffsetHour);
             Assert.AreEqual(-30, p.OffsetMinute);
             Assert.AreEqual(0x3E, p.Days);
@@ -97,13 +97,13 @@ namespace Timer.Tests
             DataGridView timer = Add(editor, 1);
             timer.Rows[0].Cells[3].Value = "23:61:00";
             Assert.AreEqual("0:0:0", timer.Rows[0].Cells[3].Value);
-            Assert.AreEqual(0, editor.sx()[1].TimeMinute);
+            Assert.AreEqual(0, editor.GetChannelList()[1].TimeMinute);
 
             Ui.Get<TabControl>(editor, "tabControlPrograms").SelectedIndex = 0;
             Ui.Click(editor, "buttonDelete");
-            Assert.AreEqual(1, editor.sx().Count);
-            Assert.AreEqual(1, editor.sx()[0].ProgramNo);
-            Assert.AreEqual(1, editor.sx()[0].ProgramType);
+            Assert.AreEqual(1, editor.GetChannelList().Count);
+            Assert.AreEqual(1, editor.GetChannelList()[0].ProgramNo);
+            Assert.AreEqual(1, editor.GetChannelList()[0].ProgramType);
         }
 
         [Test]
@@ -113,7 +113,7 @@ namespace Timer.Tests
             for (int i = 0; i < 30; i++)
                 Add(editor, i % 2);
 
-            Assert.AreEqual(24, editor.sx().Count);
+            Assert.AreEqual(24, editor.GetChannelList().Count);
             Assert.IsFalse(Ui.Get<Button>(editor, "buttonAdd").Enabled);
             Assert.AreEqual(2, Ui.Get<DataGridView[]>(editor, "grids").Length);
         }
@@ -126,12 +126,12 @@ namespace Timer.Tests
             File.WriteAllText("broken.page1", "not a schedule");
             bool saved = true;
 
-            var seen = Ui.WithDialogs(() => saved = editor.ul(Path.Combine("missing", "x.page1")), f => f.Close());
-            seen.AddRange(Ui.WithDialogs(() => editor.um("broken.page1"), f => f.Close()));
+            var seen = Ui.WithDialogs(() => saved = editor.SaveFile(Path.Combine("missing", "x.page1")), f => f.Close());
+            seen.AddRange(Ui.WithDialogs(() => editor.OpenFile("broken.page1"), f => f.Close()));
 
             Assert.IsFalse(saved);
             Assert.AreEqual(2, seen.Count);
-            Assert.AreEqual(1, editor.sx().Count);
+            Assert.AreEqual(1, editor.GetChannelList().Count);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Timer.Tests
             Settings.SetParameter(1);
         }
 
-        // As MDIParent.softwareSettingsToolStripMenuItem_Click: the dialog, then Settings.zk().
+        // As MDIParent.softwareSettingsToolStripMenuItem_Click: the dialog, then Settings.ApplyLanguage().
         static void PickLanguage(int index, string button)
         {
             Ui.WithDialogs(() => new FormSettingsPCSoftware().ShowDialog(), f =>
@@ -26,7 +26,7 @@ namespace Timer.Tests
                 box.SelectedIndex = index;
                 Ui.Click(f, button);
             });
-            Settings.zk();
+            Settings.ApplyLanguage();
         }
 
         [Test]

@@ -54,7 +54,7 @@ namespace Timer.Tests
         public void LanguageIndexIsSavedAndReadBack()
         {
             Settings.SetParameter(2);
-            Settings.zk();
+            Settings.ApplyLanguage();
             Settings.SetParameter(0);
 
             SettingFile.LoadSettings();
