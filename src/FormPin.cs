@@ -39,29 +39,29 @@ namespace Timer
             base.SuspendLayout();
             this.label1.AutoSize = true;
             this.label1.Location = new global::System.Drawing.Point(10, 19);
-            this.label1.Name = StringResources.ResourceLookup.acp(28734);
+            this.label1.Name = StringResources.ResourceLookup.GetString(28734);
             this.label1.Size = new global::System.Drawing.Size(22, 13);
             this.label1.TabIndex = 0;
-            this.label1.Text = StringResources.ResourceLookup.acp(28754);
+            this.label1.Text = StringResources.ResourceLookup.GetString(28754);
             this.textBox.Location = new global::System.Drawing.Point(38, 16);
-            this.textBox.Mask = StringResources.ResourceLookup.acp(28764);
-            this.textBox.Name = StringResources.ResourceLookup.acp(28776);
+            this.textBox.Mask = StringResources.ResourceLookup.GetString(28764);
+            this.textBox.Name = StringResources.ResourceLookup.GetString(28776);
             this.textBox.PasswordChar = '*';
             this.textBox.Size = new global::System.Drawing.Size(98, 20);
             this.textBox.TabIndex = 1;
             this.textBox.TextAlign = global::System.Windows.Forms.HorizontalAlignment.Right;
             this.okButton.Location = new global::System.Drawing.Point(30, 48);
-            this.okButton.Name = StringResources.ResourceLookup.acp(28812);
+            this.okButton.Name = StringResources.ResourceLookup.GetString(28812);
             this.okButton.Size = new global::System.Drawing.Size(50, 23);
             this.okButton.TabIndex = 2;
-            this.okButton.Text = StringResources.ResourceLookup.acp(28832);
+            this.okButton.Text = StringResources.ResourceLookup.GetString(28832);
             this.okButton.UseVisualStyleBackColor = true;
             this.okButton.Click += new global::System.EventHandler(Button_Click);
             this.cancelButton.Location = new global::System.Drawing.Point(86, 48);
-            this.cancelButton.Name = StringResources.ResourceLookup.acp(28846);
+            this.cancelButton.Name = StringResources.ResourceLookup.GetString(28846);
             this.cancelButton.Size = new global::System.Drawing.Size(50, 23);
             this.cancelButton.TabIndex = 3;
-            this.cancelButton.Text = StringResources.ResourceLookup.acp(28874);
+            this.cancelButton.Text = StringResources.ResourceLookup.GetString(28874);
             this.cancelButton.UseVisualStyleBackColor = true;
             this.cancelButton.Click += new global::System.EventHandler(Button_Click_1);
             this.AutoScaleDimensions = new global::System.Drawing.SizeF(6f, 13f);
@@ -75,10 +75,10 @@ namespace Timer
             base.FormBorderStyle = global::System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             base.MaximizeBox = false;
             base.MinimizeBox = false;
-            this.Name = StringResources.ResourceLookup.acp(28888);
+            this.Name = StringResources.ResourceLookup.GetString(28888);
             base.ShowIcon = false;
             base.StartPosition = global::System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = StringResources.ResourceLookup.acp(28906);
+            this.Text = StringResources.ResourceLookup.GetString(28906);
             base.ResumeLayout(false);
             base.PerformLayout();
         }
@@ -131,8 +131,8 @@ namespace Timer
         private void ChangeLanguage()
         {
             Language language = Language.GetInstance();
-            this.okButton.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(28916), language.GetCulture());
-            this.cancelButton.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(28930), language.GetCulture());
+            this.okButton.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(28916), language.GetCulture());
+            this.cancelButton.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(28930), language.GetCulture());
         }
     }
 }

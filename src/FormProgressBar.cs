@@ -63,7 +63,7 @@ namespace Timer
         private void ChangeLanguage()
         {
             Language language = Language.GetInstance();
-            this.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(28544), language.GetCulture());
+            this.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(28544), language.GetCulture());
         }
         
         protected override void Dispose(bool disposing)
@@ -80,7 +80,7 @@ namespace Timer
             this.progressBreak = new global::System.Windows.Forms.ProgressBar();
             base.SuspendLayout();
             this.progressBreak.Location = new global::System.Drawing.Point(12, 15);
-            this.progressBreak.Name = StringResources.ResourceLookup.acp(28580);
+            this.progressBreak.Name = StringResources.ResourceLookup.GetString(28580);
             this.progressBreak.Size = new global::System.Drawing.Size(268, 23);
             this.progressBreak.Style = global::System.Windows.Forms.ProgressBarStyle.Marquee;
             this.progressBreak.TabIndex = 0;
@@ -90,9 +90,9 @@ namespace Timer
             base.ControlBox = false;
             base.Controls.Add(progressBreak);
             base.FormBorderStyle = global::System.Windows.Forms.FormBorderStyle.FixedToolWindow;
-            this.Name = StringResources.ResourceLookup.acp(28608);
+            this.Name = StringResources.ResourceLookup.GetString(28608);
             base.StartPosition = global::System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = StringResources.ResourceLookup.acp(28642);
+            this.Text = StringResources.ResourceLookup.GetString(28642);
             base.ResumeLayout(false);
         }
 

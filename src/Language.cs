@@ -46,7 +46,7 @@ namespace Timer
             }
             if (this.culture == null)
             {
-                this.culture = CultureInfo.CreateSpecificCulture(StringResources.ResourceLookup.acp(28686));
+                this.culture = CultureInfo.CreateSpecificCulture(StringResources.ResourceLookup.GetString(28686));
             }
         }
         
@@ -60,19 +60,19 @@ namespace Timer
             switch (num)
             {
             case 0:
-                this.culture = CultureInfo.CreateSpecificCulture(StringResources.ResourceLookup.acp(28694));
+                this.culture = CultureInfo.CreateSpecificCulture(StringResources.ResourceLookup.GetString(28694));
                 break;
             case 1:
-                this.culture = CultureInfo.CreateSpecificCulture(StringResources.ResourceLookup.acp(28702));
+                this.culture = CultureInfo.CreateSpecificCulture(StringResources.ResourceLookup.GetString(28702));
                 break;
             case 2:
-                this.culture = CultureInfo.CreateSpecificCulture(StringResources.ResourceLookup.acp(28710));
+                this.culture = CultureInfo.CreateSpecificCulture(StringResources.ResourceLookup.GetString(28710));
                 break;
             case 3:
-                this.culture = CultureInfo.CreateSpecificCulture(StringResources.ResourceLookup.acp(28718));
+                this.culture = CultureInfo.CreateSpecificCulture(StringResources.ResourceLookup.GetString(28718));
                 break;
             default:
-                this.culture = CultureInfo.CreateSpecificCulture(StringResources.ResourceLookup.acp(28726));
+                this.culture = CultureInfo.CreateSpecificCulture(StringResources.ResourceLookup.GetString(28726));
                 break;
             }
         }

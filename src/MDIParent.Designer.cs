@@ -313,7 +313,7 @@ namespace Timer
             {
                 if ((MDIParent.form.GetChannelList().Count != 0) && MDIParent.form.IsModified())
                 {
-                    DialogResult dialogResult = MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3302), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3344), Language.GetInstance().GetCulture()), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                    DialogResult dialogResult = MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.GetString(3302), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.GetString(3344), Language.GetInstance().GetCulture()), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                     if (dialogResult == DialogResult.Cancel)
                     {
                         return;
@@ -390,7 +390,7 @@ namespace Timer
             {
                 if ((MDIParent.form.GetChannelList().Count != 0) && MDIParent.form.IsModified())
                 {
-                    DialogResult dialogResult = MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3370), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3412), Language.GetInstance().GetCulture()), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                    DialogResult dialogResult = MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.GetString(3370), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.GetString(3412), Language.GetInstance().GetCulture()), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                     if (dialogResult == DialogResult.Cancel)
                     {
                         return;
@@ -409,7 +409,7 @@ namespace Timer
             using (OpenFileDialog openFileDialog = new OpenFileDialog())
             {
                 openFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-                openFileDialog.Filter = StringResources.ResourceLookup.acp(3438);
+                openFileDialog.Filter = StringResources.ResourceLookup.GetString(3438);
                 if ((openFileDialog.ShowDialog(this) == DialogResult.OK) && (openFileDialog.FileName != ""))
                 {
                     char[] separator = { '.' };
@@ -437,12 +437,12 @@ namespace Timer
                     }
                     else if (ext == "RGB")
                     {
-                        MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3532), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3600), Language.GetInstance().GetCulture()), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.GetString(3532), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.GetString(3600), Language.GetInstance().GetCulture()), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return;
                     }
                     else
                     {
-                        MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3620), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(3650), Language.GetInstance().GetCulture()), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.GetString(3620), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.GetString(3650), Language.GetInstance().GetCulture()), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         return;
                     }
 
@@ -488,26 +488,26 @@ namespace Timer
                 }
                 
                 saveFileDialog.AddExtension = true;
-                saveFileDialog.Filter = StringResources.ResourceLookup.acp(3670);
+                saveFileDialog.Filter = StringResources.ResourceLookup.GetString(3670);
                 if (MDIParent.GetDeviceCode() == eDeviceCode.Default)
                 {
-                    saveFileDialog.Filter = StringResources.ResourceLookup.acp(3724);
+                    saveFileDialog.Filter = StringResources.ResourceLookup.GetString(3724);
                 }
                 else if (MDIParent.GetDeviceCode() == eDeviceCode.Page2Astro)
                 {
-                    saveFileDialog.Filter = StringResources.ResourceLookup.acp(3778);
+                    saveFileDialog.Filter = StringResources.ResourceLookup.GetString(3778);
                 }
                 else if (MDIParent.GetDeviceCode() == eDeviceCode.Page2AstroPlus)
                 {
-                    saveFileDialog.Filter = StringResources.ResourceLookup.acp(3832);
+                    saveFileDialog.Filter = StringResources.ResourceLookup.GetString(3832);
                 }
                 else if (MDIParent.GetDeviceCode() == eDeviceCode.Page2AstroDTLite)
                 {
-                    saveFileDialog.Filter = StringResources.ResourceLookup.acp(3886);
+                    saveFileDialog.Filter = StringResources.ResourceLookup.GetString(3886);
                 }
 
                 saveFileDialog.RestoreDirectory = true;
-                saveFileDialog.Title = StringResources.ResourceLookup.acp(3946);
+                saveFileDialog.Title = StringResources.ResourceLookup.GetString(3946);
                 if (saveFileDialog.ShowDialog() == DialogResult.OK)
                 {
                     if (saveFileDialog.FileName != "")
@@ -530,7 +530,7 @@ namespace Timer
 
             if (saveFileOk)
             {
-                this.toolStripStatusLabelMessage.Text = this.toolStripStatusLabelMessage.Text + "\n\n" + Language.GetInstance().Localize(StringResources.ResourceLookup.acp(3988)) + StringResources.ResourceLookup.acp(4008);
+                this.toolStripStatusLabelMessage.Text = this.toolStripStatusLabelMessage.Text + "\n\n" + Language.GetInstance().Localize(StringResources.ResourceLookup.GetString(3988)) + StringResources.ResourceLookup.GetString(4008);
             }
 
             return saveFileOk;
@@ -624,7 +624,7 @@ namespace Timer
         {
             if ((MDIParent.form != null) && (MDIParent.form.GetChannelList().Count != 0) && MDIParent.form.IsModified())
             {
-                DialogResult dialogResult = MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(4018), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.acp(4060), Language.GetInstance().GetCulture()), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                DialogResult dialogResult = MessageBox.Show(Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4018), Language.GetInstance().GetCulture()), Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4060), Language.GetInstance().GetCulture()), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (dialogResult == DialogResult.Cancel)
                 {
                     e.Cancel = true;
@@ -655,29 +655,29 @@ namespace Timer
         private void LocalizeControls()
         {
             Language language = Language.GetInstance();
-            this.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4086), language.GetCulture());
-            this.fileToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4108), language.GetCulture());
-            this.fileMenuNew.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4126), language.GetCulture());
-            this.fileMenuOpen.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4142), language.GetCulture());
-            this.saveToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4162), language.GetCulture());
-            this.fileMenuSaveAs.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4180), language.GetCulture());
-            this.fileMenuExit.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4202), language.GetCulture());
-            this.editToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4220), language.GetCulture());
-            this.deviceToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4238), language.GetCulture());
-            this.deviceSettingsToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4260), language.GetCulture());
-            this.optionsFormSettings.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4298), language.GetCulture());
-            this.helpToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4334), language.GetCulture());
-            this.aboutToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4352), language.GetCulture());
-            this.newToolStripButton.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4372), language.GetCulture());
-            this.newToolStripButton.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4388), language.GetCulture());
-            this.openToolStripButton.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4404), language.GetCulture());
-            this.saveToolStripButton.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4424), language.GetCulture());
-            this.toolStripButtonSimulate.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4442), language.GetCulture());
-            this.toolStripButtonWriteDevice.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4468), language.GetCulture());
-            this.softwareSettingsToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4500), language.GetCulture());
-            this.contentsToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4546), language.GetCulture());
-            this.turkeyPrayerTimesToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4572), language.GetCulture());
-            this.englandPrayerTimesToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.acp(4608), language.GetCulture());
+            this.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4086), language.GetCulture());
+            this.fileToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4108), language.GetCulture());
+            this.fileMenuNew.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4126), language.GetCulture());
+            this.fileMenuOpen.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4142), language.GetCulture());
+            this.saveToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4162), language.GetCulture());
+            this.fileMenuSaveAs.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4180), language.GetCulture());
+            this.fileMenuExit.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4202), language.GetCulture());
+            this.editToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4220), language.GetCulture());
+            this.deviceToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4238), language.GetCulture());
+            this.deviceSettingsToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4260), language.GetCulture());
+            this.optionsFormSettings.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4298), language.GetCulture());
+            this.helpToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4334), language.GetCulture());
+            this.aboutToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4352), language.GetCulture());
+            this.newToolStripButton.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4372), language.GetCulture());
+            this.newToolStripButton.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4388), language.GetCulture());
+            this.openToolStripButton.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4404), language.GetCulture());
+            this.saveToolStripButton.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4424), language.GetCulture());
+            this.toolStripButtonSimulate.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4442), language.GetCulture());
+            this.toolStripButtonWriteDevice.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4468), language.GetCulture());
+            this.softwareSettingsToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4500), language.GetCulture());
+            this.contentsToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4546), language.GetCulture());
+            this.turkeyPrayerTimesToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4572), language.GetCulture());
+            this.englandPrayerTimesToolStripMenuItem.Text = language.GetResourceManager().GetString(StringResources.ResourceLookup.GetString(4608), language.GetCulture());
         }
 
         private void softwareSettingsToolStripMenuItem_Click(object sender, EventArgs e)
@@ -695,11 +695,11 @@ namespace Timer
         {
             if (Settings.GetParameter() == 0)
             {
-                Help.ShowHelp(this, StringResources.ResourceLookup.acp(4644));
+                Help.ShowHelp(this, StringResources.ResourceLookup.GetString(4644));
             }
             else
             {
-                Help.ShowHelp(this, StringResources.ResourceLookup.acp(4668));
+                Help.ShowHelp(this, StringResources.ResourceLookup.GetString(4668));
             }
         }
 
@@ -823,10 +823,10 @@ namespace Timer
             this.deviceToolStripMenuItem,
             this.helpToolStripMenuItem});
             this.menuStripMain.Location = new System.Drawing.Point(0, 0);
-            this.menuStripMain.Name = StringResources.ResourceLookup.acp(4700);
+            this.menuStripMain.Name = StringResources.ResourceLookup.GetString(4700);
             this.menuStripMain.Size = new System.Drawing.Size(810, 24);
             this.menuStripMain.TabIndex = 0;
-            this.menuStripMain.Text = StringResources.ResourceLookup.acp(4722);
+            this.menuStripMain.Text = StringResources.ResourceLookup.GetString(4722);
             // 
             // fileToolStripMenuItem
             // 
@@ -843,93 +843,93 @@ namespace Timer
             this.fileSeperator3,
             this.fileMenuExit});
             this.fileToolStripMenuItem.ImageTransparentColor = System.Drawing.SystemColors.ActiveBorder;
-            this.fileToolStripMenuItem.Name = StringResources.ResourceLookup.acp(4744);
+            this.fileToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(4744);
             this.fileToolStripMenuItem.Size = new System.Drawing.Size(51, 20);
-            this.fileToolStripMenuItem.Text = StringResources.ResourceLookup.acp(4764);
+            this.fileToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(4764);
             // 
             // fileMenuNew
             // 
-            this.fileMenuNew.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.acp(4780))));
+            this.fileMenuNew.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.GetString(4780))));
             this.fileMenuNew.ImageTransparentColor = System.Drawing.Color.Black;
-            this.fileMenuNew.Name = StringResources.ResourceLookup.acp(4836);
+            this.fileMenuNew.Name = StringResources.ResourceLookup.GetString(4836);
             this.fileMenuNew.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N)));
             this.fileMenuNew.Size = new System.Drawing.Size(150, 22);
-            this.fileMenuNew.Text = StringResources.ResourceLookup.acp(4880);
+            this.fileMenuNew.Text = StringResources.ResourceLookup.GetString(4880);
             this.fileMenuNew.Click += new System.EventHandler(this.fileMenuNew_Click);
             // 
             // fileMenuOpen
             // 
-            this.fileMenuOpen.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.acp(4894))));
+            this.fileMenuOpen.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.GetString(4894))));
             this.fileMenuOpen.ImageTransparentColor = System.Drawing.Color.Black;
-            this.fileMenuOpen.Name = StringResources.ResourceLookup.acp(4952);
+            this.fileMenuOpen.Name = StringResources.ResourceLookup.GetString(4952);
             this.fileMenuOpen.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O)));
             this.fileMenuOpen.Size = new System.Drawing.Size(150, 22);
-            this.fileMenuOpen.Text = StringResources.ResourceLookup.acp(4998);
+            this.fileMenuOpen.Text = StringResources.ResourceLookup.GetString(4998);
             this.fileMenuOpen.Click += new System.EventHandler(this.fileMenuOpen_Click);
             // 
             // fileSeperator1
             // 
-            this.fileSeperator1.Name = StringResources.ResourceLookup.acp(5008);
+            this.fileSeperator1.Name = StringResources.ResourceLookup.GetString(5008);
             this.fileSeperator1.Size = new System.Drawing.Size(147, 6);
             // 
             // saveToolStripMenuItem
             // 
-            this.saveToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.acp(5050))));
+            this.saveToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.GetString(5050))));
             this.saveToolStripMenuItem.ImageTransparentColor = System.Drawing.Color.Black;
-            this.saveToolStripMenuItem.Name = StringResources.ResourceLookup.acp(5108);
+            this.saveToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(5108);
             this.saveToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.S)));
             this.saveToolStripMenuItem.Size = new System.Drawing.Size(150, 22);
-            this.saveToolStripMenuItem.Text = StringResources.ResourceLookup.acp(5154);
+            this.saveToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(5154);
             this.saveToolStripMenuItem.Click += new System.EventHandler(this.saveToolStripMenuItem_Click);
             // 
             // fileMenuSaveAs
             // 
-            this.fileMenuSaveAs.Name = StringResources.ResourceLookup.acp(5172);
+            this.fileMenuSaveAs.Name = StringResources.ResourceLookup.GetString(5172);
             this.fileMenuSaveAs.Size = new System.Drawing.Size(150, 22);
-            this.fileMenuSaveAs.Text = StringResources.ResourceLookup.acp(5222);
+            this.fileMenuSaveAs.Text = StringResources.ResourceLookup.GetString(5222);
             this.fileMenuSaveAs.Click += new System.EventHandler(this.fileMenuSaveAs_Click);
             // 
             // fileSeperator2
             // 
-            this.fileSeperator2.Name = StringResources.ResourceLookup.acp(5254);
+            this.fileSeperator2.Name = StringResources.ResourceLookup.GetString(5254);
             this.fileSeperator2.Size = new System.Drawing.Size(147, 6);
             // 
             // filePrint
             // 
             this.filePrint.Enabled = false;
-            this.filePrint.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.acp(5296))));
+            this.filePrint.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.GetString(5296))));
             this.filePrint.ImageTransparentColor = System.Drawing.Color.Black;
-            this.filePrint.Name = StringResources.ResourceLookup.acp(5356);
+            this.filePrint.Name = StringResources.ResourceLookup.GetString(5356);
             this.filePrint.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.P)));
             this.filePrint.Size = new System.Drawing.Size(150, 22);
-            this.filePrint.Text = StringResources.ResourceLookup.acp(5404);
+            this.filePrint.Text = StringResources.ResourceLookup.GetString(5404);
             // 
             // filePrintPreview
             // 
             this.filePrintPreview.Enabled = false;
-            this.filePrintPreview.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.acp(5420))));
+            this.filePrintPreview.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.GetString(5420))));
             this.filePrintPreview.ImageTransparentColor = System.Drawing.Color.Black;
-            this.filePrintPreview.Name = StringResources.ResourceLookup.acp(5494);
+            this.filePrintPreview.Name = StringResources.ResourceLookup.GetString(5494);
             this.filePrintPreview.Size = new System.Drawing.Size(150, 22);
-            this.filePrintPreview.Text = StringResources.ResourceLookup.acp(5556);
+            this.filePrintPreview.Text = StringResources.ResourceLookup.GetString(5556);
             // 
             // printSetupToolStripMenuItem
             // 
             this.printSetupToolStripMenuItem.Enabled = false;
-            this.printSetupToolStripMenuItem.Name = StringResources.ResourceLookup.acp(5588);
+            this.printSetupToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(5588);
             this.printSetupToolStripMenuItem.Size = new System.Drawing.Size(150, 22);
-            this.printSetupToolStripMenuItem.Text = StringResources.ResourceLookup.acp(5646);
+            this.printSetupToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(5646);
             // 
             // fileSeperator3
             // 
-            this.fileSeperator3.Name = StringResources.ResourceLookup.acp(5672);
+            this.fileSeperator3.Name = StringResources.ResourceLookup.GetString(5672);
             this.fileSeperator3.Size = new System.Drawing.Size(147, 6);
             // 
             // fileMenuExit
             // 
-            this.fileMenuExit.Name = StringResources.ResourceLookup.acp(5714);
+            this.fileMenuExit.Name = StringResources.ResourceLookup.GetString(5714);
             this.fileMenuExit.Size = new System.Drawing.Size(150, 22);
-            this.fileMenuExit.Text = StringResources.ResourceLookup.acp(5760);
+            this.fileMenuExit.Text = StringResources.ResourceLookup.GetString(5760);
             this.fileMenuExit.Click += new System.EventHandler(this.fileMenuExit_Click);
             // 
             // editToolStripMenuItem
@@ -944,86 +944,86 @@ namespace Timer
             this.editSeperator2,
             this.selectAllToolStripMenuItem,
             this.softwareSettingsToolStripMenuItem});
-            this.editToolStripMenuItem.Name = StringResources.ResourceLookup.acp(5776);
+            this.editToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(5776);
             this.editToolStripMenuItem.Size = new System.Drawing.Size(61, 20);
-            this.editToolStripMenuItem.Text = StringResources.ResourceLookup.acp(5796);
+            this.editToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(5796);
             // 
             // undoToolStripMenuItem
             // 
             this.undoToolStripMenuItem.Enabled = false;
-            this.undoToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.acp(5816))));
+            this.undoToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.GetString(5816))));
             this.undoToolStripMenuItem.ImageTransparentColor = System.Drawing.Color.Black;
-            this.undoToolStripMenuItem.Name = StringResources.ResourceLookup.acp(5874);
+            this.undoToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(5874);
             this.undoToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Z)));
             this.undoToolStripMenuItem.Size = new System.Drawing.Size(183, 22);
-            this.undoToolStripMenuItem.Text = StringResources.ResourceLookup.acp(5920);
+            this.undoToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(5920);
             // 
             // redoToolStripMenuItem
             // 
             this.redoToolStripMenuItem.Enabled = false;
-            this.redoToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.acp(5934))));
+            this.redoToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.GetString(5934))));
             this.redoToolStripMenuItem.ImageTransparentColor = System.Drawing.Color.Black;
-            this.redoToolStripMenuItem.Name = StringResources.ResourceLookup.acp(5992);
+            this.redoToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(5992);
             this.redoToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Y)));
             this.redoToolStripMenuItem.Size = new System.Drawing.Size(183, 22);
-            this.redoToolStripMenuItem.Text = StringResources.ResourceLookup.acp(6038);
+            this.redoToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(6038);
             // 
             // editSeperator1
             // 
-            this.editSeperator1.Name = StringResources.ResourceLookup.acp(6052);
+            this.editSeperator1.Name = StringResources.ResourceLookup.GetString(6052);
             this.editSeperator1.Size = new System.Drawing.Size(180, 6);
             // 
             // cutToolStripMenuItem
             // 
             this.cutToolStripMenuItem.Enabled = false;
-            this.cutToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.acp(6094))));
+            this.cutToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.GetString(6094))));
             this.cutToolStripMenuItem.ImageTransparentColor = System.Drawing.Color.Black;
-            this.cutToolStripMenuItem.Name = StringResources.ResourceLookup.acp(6150);
+            this.cutToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(6150);
             this.cutToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.X)));
             this.cutToolStripMenuItem.Size = new System.Drawing.Size(183, 22);
-            this.cutToolStripMenuItem.Text = StringResources.ResourceLookup.acp(6194);
+            this.cutToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(6194);
             this.cutToolStripMenuItem.Click += new System.EventHandler(this.cutToolStripMenuItem_Click);
             // 
             // copyToolStripMenuItem
             // 
             this.copyToolStripMenuItem.Enabled = false;
-            this.copyToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.acp(6206))));
+            this.copyToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.GetString(6206))));
             this.copyToolStripMenuItem.ImageTransparentColor = System.Drawing.Color.Black;
-            this.copyToolStripMenuItem.Name = StringResources.ResourceLookup.acp(6264);
+            this.copyToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(6264);
             this.copyToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C)));
             this.copyToolStripMenuItem.Size = new System.Drawing.Size(183, 22);
-            this.copyToolStripMenuItem.Text = StringResources.ResourceLookup.acp(6310);
+            this.copyToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(6310);
             this.copyToolStripMenuItem.Click += new System.EventHandler(this.copyToolStripMenuItem_Click);
             // 
             // pasteToolStripMenuItem
             // 
             this.pasteToolStripMenuItem.Enabled = false;
-            this.pasteToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.acp(6324))));
+            this.pasteToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.GetString(6324))));
             this.pasteToolStripMenuItem.ImageTransparentColor = System.Drawing.Color.Black;
-            this.pasteToolStripMenuItem.Name = StringResources.ResourceLookup.acp(6384);
+            this.pasteToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(6384);
             this.pasteToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.V)));
             this.pasteToolStripMenuItem.Size = new System.Drawing.Size(183, 22);
-            this.pasteToolStripMenuItem.Text = StringResources.ResourceLookup.acp(6432);
+            this.pasteToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(6432);
             this.pasteToolStripMenuItem.Click += new System.EventHandler(this.pasteToolStripMenuItem_Click);
             // 
             // editSeperator2
             // 
-            this.editSeperator2.Name = StringResources.ResourceLookup.acp(6448);
+            this.editSeperator2.Name = StringResources.ResourceLookup.GetString(6448);
             this.editSeperator2.Size = new System.Drawing.Size(180, 6);
             // 
             // selectAllToolStripMenuItem
             // 
             this.selectAllToolStripMenuItem.Enabled = false;
-            this.selectAllToolStripMenuItem.Name = StringResources.ResourceLookup.acp(6490);
+            this.selectAllToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(6490);
             this.selectAllToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.A)));
             this.selectAllToolStripMenuItem.Size = new System.Drawing.Size(183, 22);
-            this.selectAllToolStripMenuItem.Text = StringResources.ResourceLookup.acp(6546);
+            this.selectAllToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(6546);
             // 
             // softwareSettingsToolStripMenuItem
             // 
-            this.softwareSettingsToolStripMenuItem.Name = StringResources.ResourceLookup.acp(6572);
+            this.softwareSettingsToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(6572);
             this.softwareSettingsToolStripMenuItem.Size = new System.Drawing.Size(183, 22);
-            this.softwareSettingsToolStripMenuItem.Text = StringResources.ResourceLookup.acp(6646);
+            this.softwareSettingsToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(6646);
             this.softwareSettingsToolStripMenuItem.Click += new System.EventHandler(this.softwareSettingsToolStripMenuItem_Click);
             // 
             // deviceToolStripMenuItem
@@ -1033,36 +1033,36 @@ namespace Timer
             this.optionsFormSettings,
             this.turkeyPrayerTimesToolStripMenuItem,
             this.englandPrayerTimesToolStripMenuItem});
-            this.deviceToolStripMenuItem.Name = StringResources.ResourceLookup.acp(6690);
+            this.deviceToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(6690);
             this.deviceToolStripMenuItem.Size = new System.Drawing.Size(48, 20);
-            this.deviceToolStripMenuItem.Text = StringResources.ResourceLookup.acp(6714);
+            this.deviceToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(6714);
             // 
             // deviceSettingsToolStripMenuItem
             // 
-            this.deviceSettingsToolStripMenuItem.Name = StringResources.ResourceLookup.acp(6730);
+            this.deviceSettingsToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(6730);
             this.deviceSettingsToolStripMenuItem.Size = new System.Drawing.Size(154, 22);
-            this.deviceSettingsToolStripMenuItem.Text = StringResources.ResourceLookup.acp(6794);
+            this.deviceSettingsToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(6794);
             this.deviceSettingsToolStripMenuItem.Click += new System.EventHandler(this.deviceSettingsToolStripMenuItem_Click);
             // 
             // optionsFormSettings
             // 
-            this.optionsFormSettings.Name = StringResources.ResourceLookup.acp(6826);
+            this.optionsFormSettings.Name = StringResources.ResourceLookup.GetString(6826);
             this.optionsFormSettings.Size = new System.Drawing.Size(154, 22);
-            this.optionsFormSettings.Text = StringResources.ResourceLookup.acp(6890);
+            this.optionsFormSettings.Text = StringResources.ResourceLookup.GetString(6890);
             this.optionsFormSettings.Click += new System.EventHandler(this.optionsFormSettings_Click);
             // 
             // turkeyPrayerTimesToolStripMenuItem
             // 
-            this.turkeyPrayerTimesToolStripMenuItem.Name = StringResources.ResourceLookup.acp(6922);
+            this.turkeyPrayerTimesToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(6922);
             this.turkeyPrayerTimesToolStripMenuItem.Size = new System.Drawing.Size(154, 22);
-            this.turkeyPrayerTimesToolStripMenuItem.Text = StringResources.ResourceLookup.acp(6990);
+            this.turkeyPrayerTimesToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(6990);
             this.turkeyPrayerTimesToolStripMenuItem.Click += new System.EventHandler(this.turkeyPrayerTimesToolStripMenuItem_Click);
             // 
             // englandPrayerTimesToolStripMenuItem
             // 
-            this.englandPrayerTimesToolStripMenuItem.Name = StringResources.ResourceLookup.acp(7022);
+            this.englandPrayerTimesToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(7022);
             this.englandPrayerTimesToolStripMenuItem.Size = new System.Drawing.Size(154, 22);
-            this.englandPrayerTimesToolStripMenuItem.Text = StringResources.ResourceLookup.acp(7090);
+            this.englandPrayerTimesToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(7090);
             this.englandPrayerTimesToolStripMenuItem.Click += new System.EventHandler(this.englandPrayerTimesToolStripMenuItem_Click);
             // 
             // helpToolStripMenuItem
@@ -1071,28 +1071,28 @@ namespace Timer
             this.contentsToolStripMenuItem,
             this.helpSeperator1,
             this.aboutToolStripMenuItem});
-            this.helpToolStripMenuItem.Name = StringResources.ResourceLookup.acp(7122);
+            this.helpToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(7122);
             this.helpToolStripMenuItem.Size = new System.Drawing.Size(57, 20);
-            this.helpToolStripMenuItem.Text = StringResources.ResourceLookup.acp(7142);
+            this.helpToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(7142);
             // 
             // contentsToolStripMenuItem
             // 
-            this.contentsToolStripMenuItem.Name = StringResources.ResourceLookup.acp(7160);
+            this.contentsToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(7160);
             this.contentsToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.F1)));
             this.contentsToolStripMenuItem.Size = new System.Drawing.Size(168, 22);
-            this.contentsToolStripMenuItem.Text = StringResources.ResourceLookup.acp(7214);
+            this.contentsToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(7214);
             this.contentsToolStripMenuItem.Click += new System.EventHandler(this.contentsToolStripMenuItem_Click);
             // 
             // helpSeperator1
             // 
-            this.helpSeperator1.Name = StringResources.ResourceLookup.acp(7236);
+            this.helpSeperator1.Name = StringResources.ResourceLookup.GetString(7236);
             this.helpSeperator1.Size = new System.Drawing.Size(165, 6);
             // 
             // aboutToolStripMenuItem
             // 
-            this.aboutToolStripMenuItem.Name = StringResources.ResourceLookup.acp(7278);
+            this.aboutToolStripMenuItem.Name = StringResources.ResourceLookup.GetString(7278);
             this.aboutToolStripMenuItem.Size = new System.Drawing.Size(168, 22);
-            this.aboutToolStripMenuItem.Text = StringResources.ResourceLookup.acp(7326);
+            this.aboutToolStripMenuItem.Text = StringResources.ResourceLookup.GetString(7326);
             this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
             // 
             // toolStripMain
@@ -1106,49 +1106,49 @@ namespace Timer
             this.toolStrip1Seperator02,
             this.toolStripButtonWriteDevice});
             this.toolStripMain.Location = new System.Drawing.Point(0, 24);
-            this.toolStripMain.Name = StringResources.ResourceLookup.acp(7364);
+            this.toolStripMain.Name = StringResources.ResourceLookup.GetString(7364);
             this.toolStripMain.Size = new System.Drawing.Size(810, 25);
             this.toolStripMain.TabIndex = 1;
-            this.toolStripMain.Text = StringResources.ResourceLookup.acp(7386);
+            this.toolStripMain.Text = StringResources.ResourceLookup.GetString(7386);
             // 
             // newToolStripButton
             // 
             this.newToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.newToolStripButton.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.acp(7408))));
+            this.newToolStripButton.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.GetString(7408))));
             this.newToolStripButton.ImageTransparentColor = System.Drawing.Color.Black;
-            this.newToolStripButton.Name = StringResources.ResourceLookup.acp(7460);
+            this.newToolStripButton.Name = StringResources.ResourceLookup.GetString(7460);
             this.newToolStripButton.Size = new System.Drawing.Size(23, 22);
-            this.newToolStripButton.Text = StringResources.ResourceLookup.acp(7500);
+            this.newToolStripButton.Text = StringResources.ResourceLookup.GetString(7500);
             this.newToolStripButton.Click += new System.EventHandler(this.fileMenuNew_Click);
             // 
             // openToolStripButton
             // 
             this.openToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.openToolStripButton.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.acp(7512))));
+            this.openToolStripButton.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.GetString(7512))));
             this.openToolStripButton.ImageTransparentColor = System.Drawing.Color.Black;
-            this.openToolStripButton.Name = StringResources.ResourceLookup.acp(7566);
+            this.openToolStripButton.Name = StringResources.ResourceLookup.GetString(7566);
             this.openToolStripButton.Size = new System.Drawing.Size(23, 22);
-            this.openToolStripButton.Text = StringResources.ResourceLookup.acp(7608);
+            this.openToolStripButton.Text = StringResources.ResourceLookup.GetString(7608);
             this.openToolStripButton.Click += new System.EventHandler(this.openToolStripButton_Click);
             // 
             // saveToolStripButton
             // 
             this.saveToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.saveToolStripButton.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.acp(7616))));
+            this.saveToolStripButton.Image = ((System.Drawing.Image)(resources.GetObject(StringResources.ResourceLookup.GetString(7616))));
             this.saveToolStripButton.ImageTransparentColor = System.Drawing.Color.Black;
-            this.saveToolStripButton.Name = StringResources.ResourceLookup.acp(7670);
+            this.saveToolStripButton.Name = StringResources.ResourceLookup.GetString(7670);
             this.saveToolStripButton.Size = new System.Drawing.Size(23, 22);
-            this.saveToolStripButton.Text = StringResources.ResourceLookup.acp(7712);
+            this.saveToolStripButton.Text = StringResources.ResourceLookup.GetString(7712);
             this.saveToolStripButton.Click += new System.EventHandler(this.saveToolStripButton_Click);
             // 
             // toolStrip1Seperator01
             // 
-            this.toolStrip1Seperator01.Name = StringResources.ResourceLookup.acp(7728);
+            this.toolStrip1Seperator01.Name = StringResources.ResourceLookup.GetString(7728);
             this.toolStrip1Seperator01.Size = new System.Drawing.Size(6, 25);
             // 
             // toolStrip1Seperator02
             // 
-            this.toolStrip1Seperator02.Name = StringResources.ResourceLookup.acp(7770);
+            this.toolStrip1Seperator02.Name = StringResources.ResourceLookup.GetString(7770);
             this.toolStrip1Seperator02.Size = new System.Drawing.Size(6, 25);
             // 
             // toolStripButtonSimulate
@@ -1156,9 +1156,9 @@ namespace Timer
             this.toolStripButtonSimulate.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.toolStripButtonSimulate.Image = Properties.Resources.simulate;
             this.toolStripButtonSimulate.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.toolStripButtonSimulate.Name = StringResources.ResourceLookup.acp(7812);
+            this.toolStripButtonSimulate.Name = StringResources.ResourceLookup.GetString(7812);
             this.toolStripButtonSimulate.Size = new System.Drawing.Size(23, 22);
-            this.toolStripButtonSimulate.Text = StringResources.ResourceLookup.acp(7862);
+            this.toolStripButtonSimulate.Text = StringResources.ResourceLookup.GetString(7862);
             this.toolStripButtonSimulate.Click += new System.EventHandler(this.simulateToolStripMenuItem_Click);
             // 
             // toolStripButtonWriteDevice
@@ -1166,9 +1166,9 @@ namespace Timer
             this.toolStripButtonWriteDevice.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.toolStripButtonWriteDevice.Image = Properties.Resources.writeDevice;
             this.toolStripButtonWriteDevice.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.toolStripButtonWriteDevice.Name = StringResources.ResourceLookup.acp(7884);
+            this.toolStripButtonWriteDevice.Name = StringResources.ResourceLookup.GetString(7884);
             this.toolStripButtonWriteDevice.Size = new System.Drawing.Size(23, 22);
-            this.toolStripButtonWriteDevice.Text = StringResources.ResourceLookup.acp(7940);
+            this.toolStripButtonWriteDevice.Text = StringResources.ResourceLookup.GetString(7940);
             this.toolStripButtonWriteDevice.Click += new System.EventHandler(this.toolStripButtonWriteDevice_Click);
             // 
             // statusStripMain
@@ -1178,20 +1178,20 @@ namespace Timer
             this.toolStripStatusLabel2,
             this.statusBatteryMin});
             this.statusStripMain.Location = new System.Drawing.Point(0, 507);
-            this.statusStripMain.Name = StringResources.ResourceLookup.acp(7968);
+            this.statusStripMain.Name = StringResources.ResourceLookup.GetString(7968);
             this.statusStripMain.Size = new System.Drawing.Size(810, 22);
             this.statusStripMain.TabIndex = 2;
-            this.statusStripMain.Text = StringResources.ResourceLookup.acp(7994);
+            this.statusStripMain.Text = StringResources.ResourceLookup.GetString(7994);
             // 
             // toolStripStatusLabelMessage
             // 
-            this.toolStripStatusLabelMessage.Name = StringResources.ResourceLookup.acp(8020);
+            this.toolStripStatusLabelMessage.Name = StringResources.ResourceLookup.GetString(8020);
             this.toolStripStatusLabelMessage.Size = new System.Drawing.Size(39, 17);
-            this.toolStripStatusLabelMessage.Text = StringResources.ResourceLookup.acp(8064);
+            this.toolStripStatusLabelMessage.Text = StringResources.ResourceLookup.GetString(8064);
             // 
             // toolStripStatusLabel2
             // 
-            this.toolStripStatusLabel2.Name = StringResources.ResourceLookup.acp(8080);
+            this.toolStripStatusLabel2.Name = StringResources.ResourceLookup.GetString(8080);
             this.toolStripStatusLabel2.Size = new System.Drawing.Size(756, 17);
             this.toolStripStatusLabel2.Spring = true;
             // 
@@ -1204,7 +1204,7 @@ namespace Timer
             this.statusBatteryMin.Image = Properties.Resources.battery_flash;
             this.statusBatteryMin.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.statusBatteryMin.ImageTransparentColor = System.Drawing.Color.Transparent;
-            this.statusBatteryMin.Name = StringResources.ResourceLookup.acp(8126);
+            this.statusBatteryMin.Name = StringResources.ResourceLookup.GetString(8126);
             this.statusBatteryMin.Size = new System.Drawing.Size(32, 17);
             this.statusBatteryMin.Visible = false;
             // 
@@ -1216,12 +1216,12 @@ namespace Timer
             this.Controls.Add(this.statusStripMain);
             this.Controls.Add(this.toolStripMain);
             this.Controls.Add(this.menuStripMain);
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject(StringResources.ResourceLookup.acp(8184))));
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject(StringResources.ResourceLookup.GetString(8184))));
             this.IsMdiContainer = true;
             this.MainMenuStrip = this.menuStripMain;
-            this.Name = StringResources.ResourceLookup.acp(8208);
+            this.Name = StringResources.ResourceLookup.GetString(8208);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = StringResources.ResourceLookup.acp(8230);
+            this.Text = StringResources.ResourceLookup.GetString(8230);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MDIParent_FormClosing);
             this.menuStripMain.ResumeLayout(false);
             this.menuStripMain.PerformLayout();
