@@ -132,16 +132,16 @@ namespace Timer
 
         public static int GetPendingState()
         {
-            return MDIParent.paramRow;
+            return MDIParent.pendingState;
         }
 
         #region PendingState
 
-        public static void SetPendingState(int paramRowNew)
+        public static void SetPendingState(int pendingStateNew)
         {
             lock (new object())
             {
-                MDIParent.paramRow = paramRowNew;
+                MDIParent.pendingState = pendingStateNew;
             }
         }
 
@@ -149,21 +149,21 @@ namespace Timer
 
         public static int GetDeviceMode()
         {
-            return MDIParent.paramColumn;
+            return MDIParent.deviceMode;
         }
 
         #region DeviceMode
 
-        public static void SetDeviceMode(int paramColumnNew)
+        public static void SetDeviceMode(int deviceModeNew)
         {
-            if (MDIParent.paramColumn != paramColumnNew)
+            if (MDIParent.deviceMode != deviceModeNew)
             {
                 if (MDIParent.writeDeviceButton != null)
                 {
-                    MDIParent.writeDeviceButton.Visible = (paramColumnNew != 0);
+                    MDIParent.writeDeviceButton.Visible = (deviceModeNew != 0);
                 }
 
-                if (paramColumnNew == 0)
+                if (deviceModeNew == 0)
                 {
                     if (MDIParent.batteryMinLabel != null)
                     {
@@ -174,7 +174,7 @@ namespace Timer
                     MDIParent.batteryMax = -1;
                 }
 
-                MDIParent.paramColumn = paramColumnNew;
+                MDIParent.deviceMode = deviceModeNew;
                 MDIParent.SetCurrentLevel(MDIParent.defaultLevel);
 
                 if (MDIParent.GetDeviceMode() == 1)
@@ -264,9 +264,9 @@ namespace Timer
 
         private static FormDeviceAstro01 form;
 
-        private static int paramRow = -1;
+        private static int pendingState = -1;
 
-        private static int paramColumn = -1;
+        private static int deviceMode = -1;
 
         private static int batteryMin = -1;
 
@@ -578,8 +578,8 @@ namespace Timer
                 return;
             }
 
-            FormAstroSettings formDeviceSettingsAstro = new FormAstroSettings(MDIParent.CurrentDevice);
-            formDeviceSettingsAstro.ShowDialog();
+            FormAstroSettings formAstroSettings = new FormAstroSettings(MDIParent.CurrentDevice);
+            formAstroSettings.ShowDialog();
         }
 
         private void simulateToolStripMenuItem_Click(object sender, EventArgs e)
@@ -710,8 +710,8 @@ namespace Timer
                 return;
             }
 
-            FormTRNamazSettings formDeviceSettings = new FormTRNamazSettings(MDIParent.CurrentDevice);
-            formDeviceSettings.ShowDialog();
+            FormTRNamazSettings formTRNamazSettings = new FormTRNamazSettings(MDIParent.CurrentDevice);
+            formTRNamazSettings.ShowDialog();
         }
 
         private void englandPrayerTimesToolStripMenuItem_Click(object sender, EventArgs e)
@@ -721,8 +721,8 @@ namespace Timer
                 return;
             }
 
-            FormENNamazSettings formDeviceSettingsAstro = new FormENNamazSettings(MDIParent.CurrentDevice);
-            formDeviceSettingsAstro.ShowDialog();
+            FormENNamazSettings formENNamazSettings = new FormENNamazSettings(MDIParent.CurrentDevice);
+            formENNamazSettings.ShowDialog();
         }
 
         private Boolean SplitFilePath()
