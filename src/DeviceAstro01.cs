@@ -48,7 +48,7 @@ namespace Timer
             this.iSunsetMinute = new int[7];
         }
 
-        #region Get Set u
+        #region Get Set
 
 
         public byte GetDeviceId()
@@ -228,24 +228,24 @@ namespace Timer
                      (controlMode == 16))
             {
 
-                int longDegree = iPacketDevice[33];
-                int longMinute = iPacketDevice[34];
+                int latDegree = iPacketDevice[33];
+                int latMinute = iPacketDevice[34];
 
-                int latDegree = iPacketDevice[35];
-                int latMinute = iPacketDevice[36];
+                int longDegree = iPacketDevice[35];
+                int longMinute = iPacketDevice[36];
 
                 // Degrees plus minutes, e.g. 41 and 30 give 41.5; bits 0 and 4 of settings byte 38
-                // being clear make longitude or latitude negative.
-                float longitude = longDegree + (longMinute / 60.00f);
+                // being clear make latitude or longitude negative.
                 float latitude = latDegree + (latMinute / 60.00f);
+                float longitude = longDegree + (longMinute / 60.00f);
 
-                bool longRegion = ((iPacketDevice[38] & 1) == 0);
-                bool latRegion = ((iPacketDevice[38] & 0x10) == 0);
+                bool latRegion = ((iPacketDevice[38] & 1) == 0);
+                bool longRegion = ((iPacketDevice[38] & 0x10) == 0);
 
-                if (longRegion)
-                    longitude = -1 * longitude;
                 if (latRegion)
                     latitude = -1 * latitude;
+                if (longRegion)
+                    longitude = -1 * longitude;
 
 
                 sbyte timeZoneHour = (sbyte)iPacketDevice[39];
@@ -254,12 +254,12 @@ namespace Timer
                 // Time zone in hours from signed bytes, e.g. 2 and 30 give 2.5.
                 float timeZone = timeZoneHour + (timeZoneMinute / 6.000f / 10.000f);
 
-                bool bIsWinterTime = false;
-                int ityearmod = iPacketTime[2] & 3;
+                bool bAutoDaylightSaving = false;
+                int summerTimeMode = iPacketTime[2] & 3;
 
                 // Daylight saving is applied only when the low two bits of header byte 2 equal 1.
-                if (ityearmod == 1)
-                    bIsWinterTime = true;
+                if (summerTimeMode == 1)
+                    bAutoDaylightSaving = true;
 
                 DateTime tempDateTime = getFirstDateOfWeek(dtDate);
                 // Starts one day before Monday so the first AddDays(1) in the loop lands on
@@ -268,11 +268,11 @@ namespace Timer
                 for (int i = 0; i < 7; i++)
                 {
                     tempDateTime = tempDateTime.AddDays(1);
-                    bool bIsDaylightSaving = bIsWinterTime ? Astro.IsDaylightSavingTime(tempDateTime) : false;
+                    bool bIsDaylightSaving = bAutoDaylightSaving ? Astro.IsDaylightSavingTime(tempDateTime) : false;
 
                     #region SunRise
 
-                    float sunriseTime = Astro.ComputeSolarTime(tempDateTime.DayOfYear, latitude, longitude, timeZone, '\0', bIsDaylightSaving);
+                    float sunriseTime = Astro.ComputeSolarTime(tempDateTime.DayOfYear, longitude, latitude, timeZone, '\0', bIsDaylightSaving);
                     // Fractional hours to hour and minute, e.g. 6.75 gives t 675, hour 6, minute
                     // 45. Only two decimals are kept, so minutes are truncated.
                     int t = (int)(sunriseTime * 100);
@@ -286,7 +286,7 @@ namespace Timer
 
                     #region SunSet
 
-                    float sunsetTime = Astro.ComputeSolarTime(tempDateTime.DayOfYear, latitude, longitude, timeZone, '\u0001', bIsDaylightSaving);
+                    float sunsetTime = Astro.ComputeSolarTime(tempDateTime.DayOfYear, longitude, latitude, timeZone, '\u0001', bIsDaylightSaving);
 
                     t = (int)(sunsetTime * 100);
 

@@ -92,24 +92,21 @@ namespace Timer
 
         /// <summary>
         /// Builds one grid row for this program. Columns 0-2 are always number, relay and status;
-        /// the seven day flags start at column 5 when control_mode is 0 or 2 (an extra offset
+        /// the seven day flags start at column 5 when programType is 0 or 2 (an extra offset
         /// column) and at column 4 otherwise.
         /// </summary>
-        public DataGridViewRow GetDataGridViewRow(DataGridView dgvSchedulerList, int control_mode)
+        public DataGridViewRow GetDataGridViewRow(DataGridView dgvSchedulerList, int programType)
         {
-            DataGridViewRow dataGridViewRow = null;
-            int cName;
+            int firstDayColumn = 4;
 
-            cName = 4;
-
-            dataGridViewRow = new DataGridViewRow();
+            DataGridViewRow dataGridViewRow = new DataGridViewRow();
             dataGridViewRow.CreateCells(dgvSchedulerList);
 
             dataGridViewRow.Cells[0].Value = this._programNo;
             dataGridViewRow.Cells[1].Value = this._relay;
             dataGridViewRow.Cells[2].Value = this._status;
 
-            switch (control_mode)
+            switch (programType)
             {
                 // ASTRO
                 case 0:
@@ -117,7 +114,7 @@ namespace Timer
                         dataGridViewRow.Cells[3].Value = this._astroMode;
                         // Offset shown as total minutes, e.g. hour -1 and minute -30 give -90.
                         dataGridViewRow.Cells[4].Value = (this._offsetHour * 60) + this._offsetMinute;
-                        cName = 5;
+                        firstDayColumn = 5;
                         break;
                     }
 
@@ -128,12 +125,12 @@ namespace Timer
                         break;
                     }
 
-                // SUN
+                // PRAYER TIME
                 case 2:
                     {
                         dataGridViewRow.Cells[3].Value = this._timeMode;
                         dataGridViewRow.Cells[4].Value = (this._offsetHour * 60) + this._offsetMinute;
-                        cName = 5;
+                        firstDayColumn = 5;
                         break;
                     }
 
@@ -145,9 +142,9 @@ namespace Timer
                 // Bit i of _days is day i of the seven day columns; e.g. _days 0x05 ticks the
                 // first and third days.
                 if ((this._days & (byte)Math.Pow(2, i)) != 0)
-                    dataGridViewRow.Cells[cName + i].Value = 1;
+                    dataGridViewRow.Cells[firstDayColumn + i].Value = 1;
                 else
-                    dataGridViewRow.Cells[cName + i].Value = 0;
+                    dataGridViewRow.Cells[firstDayColumn + i].Value = 0;
             }
 
             return dataGridViewRow;
@@ -159,9 +156,7 @@ namespace Timer
         /// </summary>
         public byte[] GetPackageData()
         {
-            byte[] retVal = null;
-
-            retVal = new byte[7];
+            byte[] retVal = new byte[7];
 
             // A program with relay, status or astro mode still -1 is sent as seven zero bytes.
             if (this._relay == -1 || this._status == -1 || this._astroMode == -1)
@@ -190,7 +185,6 @@ namespace Timer
         {
             byte retVal = 0;
 
-            retVal = 0;
             switch (MDIParent.GetDeviceCode())
             {
                 case eDeviceCode.DEVICE1:
@@ -218,7 +212,7 @@ namespace Timer
 
                         // _timeMode is shifted left by 5, so only values 0-7 fit in the byte;
                         // larger values lose their high bits in the cast.
-                        retVal = (byte)(retVal | ((int)this._timeMode << 5));
+                        retVal = (byte)(retVal | (this._timeMode << 5));
 
                         break;
                     }
