@@ -5,70 +5,70 @@ namespace Timer
   internal class VakitHesaplayıcı
   {
     private double deklinasyon;
-    private double yildizlar_teta;
-    private double gunes_benan;
+    private double sunApparentLongitude;
+    private double julianCentury;
     private double gunes_lamda;
-    private double tutulma_esin;
+    private double eccentricity;
     private double anomali;
-    private double verilen_dakika;
+    private double obliquity;
     private double yaklasim;
-    private double aci_dikey;
-    private double aci_yatay;
+    private double fajrAngle;
+    private double ishaAngle;
     private int[] duzelt;
     private int imsak_uzunlugu;
     private int mutlaksüre;
-    private bool DerinlikEkle;
+    private bool fajrAngleReached;
     private int imsak_tarihi;
     private byte esik_gun;
     private int duzelt_tum;
-    private double art_harf;
-    private double yil;
-    private double sure;
-    private double gunes_art;
+    private double timeZone;
+    private double equationOfTime;
+    private double noon;
+    private double sunriseHourAngle;
     private double ufuk_acisi;
-    private double gunes_tanim_gunes_degil;
+    private double fajrHourAngle;
     private double yatsi_acisi;
-    private double _gunes_benan_dergi;
+    private double asrHourAngle;
     private double boylam;
     private double enlem;
-    private int isNerede;
-    private double kerahat_uzun;
-    private double imkansiz_saat;
-    private DeviceAstro01 Konolsun;
+    private int method;
+    private double customFajrAngle;
+    private double customIshaAngle;
+    private DeviceAstro01 device;
     private bool HesaplarENLEMyeGöre;
 
     public VakitHesaplayıcı(DeviceAstro01 d1)
     {
       duzelt = new int[6];
-      Konolsun = d1;
+      device = d1;
     }
 
     public VakitHesaplayıcı.Namaz CalculateBasicTimes(DateTime date)
     {
       VakitHesaplayıcı.Namaz namaz;
-      if ((Konolsun.GetHeaderBlock()[2] & 0x18) != 0 && (Konolsun.GetHeaderBlock()[3] & 0x40) != 0 && (Konolsun.GetHeaderBlock()[3] & 0x20) != 0)
+      if ((device.GetHeaderBlock()[2] & 0x18) != 0 && (device.GetHeaderBlock()[3] & 0x40) != 0 && (device.GetHeaderBlock()[3] & 0x20) != 0)
       {
         // Degrees plus minutes/60; the sign comes from the hemisphere bits in byte 38, so 41 and
         // 30 give 41.5 or -41.5.
-        this.enlem = Konolsun.GetSettingsBlock()[33] + Konolsun.GetSettingsBlock()[34] / 60.0;
-        this.boylam = Konolsun.GetSettingsBlock()[35] + Konolsun.GetSettingsBlock()[36] / 60.0;
-        bool flag1 = (Konolsun.GetSettingsBlock()[38] & 1) != 0;
-        bool flag2 = (Konolsun.GetSettingsBlock()[38] & 16) != 0;
-        if (!flag1)
+        this.enlem = device.GetSettingsBlock()[33] + device.GetSettingsBlock()[34] / 60.0;
+        this.boylam = device.GetSettingsBlock()[35] + device.GetSettingsBlock()[36] / 60.0;
+        bool north = (device.GetSettingsBlock()[38] & 1) != 0;
+        bool east = (device.GetSettingsBlock()[38] & 16) != 0;
+        if (!north)
           this.enlem = -1.0 * this.enlem;
-        if (!flag2)
+        if (!east)
           this.boylam = -1.0 * this.boylam;
-        sbyte islemler = (sbyte) Konolsun.GetSettingsBlock()[39];
+        sbyte utcHours = (sbyte) device.GetSettingsBlock()[39];
         // The second byte is divided by 6 as a signed value and added in tenths, so 3 and 18 give
         // (30 + 3) / 10 = 3.3 hours.
-        sbyte tz = (sbyte) ((sbyte) Konolsun.GetSettingsBlock()[40] / 6);
-        this.art_harf = (islemler * 10f + tz) / 10f;
-        this.isNerede = Konolsun.GetSettingsBlock()[42];
-        this.kerahat_uzun = Konolsun.GetSettingsBlock()[43];
-        this.imkansiz_saat = Konolsun.GetSettingsBlock()[44];
+        sbyte utcTenths = (sbyte) ((sbyte) device.GetSettingsBlock()[40] / 6);
+        this.timeZone = (utcHours * 10f + utcTenths) / 10f;
+        this.method = device.GetSettingsBlock()[42];
+        this.customFajrAngle = device.GetSettingsBlock()[43];
+        this.customIshaAngle = device.GetSettingsBlock()[44];
         this.HesaplarENLEMyeGöre = false;
-        this.GmtHesapla(date.Day, date.Month, date.Year);
-        namaz = this.ComputeTimes(this.gunes_benan);
+        this.CalculateJulianCentury(date.Day, date.Month, date.Year);
+        namaz = this.ComputeTimes(this.julianCentury);
       }
       else
       {
@@ -94,44 +94,44 @@ namespace Timer
     public VakitHesaplayıcı.Namaz CalculatePrayerTimes(DateTime date)
     {
       VakitHesaplayıcı.Namaz namaz1;
-      if ((Konolsun.GetHeaderBlock()[2] & 0x18) != 0 && (Konolsun.GetHeaderBlock()[3] & 0x40) != 0 && (Konolsun.GetHeaderBlock()[3] & 0x20) != 0)
+      if ((device.GetHeaderBlock()[2] & 0x18) != 0 && (device.GetHeaderBlock()[3] & 0x40) != 0 && (device.GetHeaderBlock()[3] & 0x20) != 0)
       {
-        this.enlem = Konolsun.GetSettingsBlock()[33] + Konolsun.GetSettingsBlock()[34] / 60.0;
-        this.boylam = Konolsun.GetSettingsBlock()[35] + Konolsun.GetSettingsBlock()[36] / 60.0;
-        bool flag1 = (Konolsun.GetSettingsBlock()[38] & 1) != 0;
-        bool flag2 = (Konolsun.GetSettingsBlock()[38] & 16) != 0;
-        if (!flag1)
+        this.enlem = device.GetSettingsBlock()[33] + device.GetSettingsBlock()[34] / 60.0;
+        this.boylam = device.GetSettingsBlock()[35] + device.GetSettingsBlock()[36] / 60.0;
+        bool north = (device.GetSettingsBlock()[38] & 1) != 0;
+        bool east = (device.GetSettingsBlock()[38] & 16) != 0;
+        if (!north)
           this.enlem = -1.0 * this.enlem;
-        if (!flag2)
+        if (!east)
           this.boylam = -1.0 * this.boylam;
-        sbyte islemler = (sbyte) Konolsun.GetSettingsBlock()[39];
-        sbyte tz = (sbyte) ((sbyte) Konolsun.GetSettingsBlock()[40] / 6);
-        this.art_harf = (islemler * 10f + tz) / 10f;
-        this.isNerede = Konolsun.GetSettingsBlock()[42];
-        this.kerahat_uzun = Konolsun.GetSettingsBlock()[43];
-        this.imkansiz_saat = Konolsun.GetSettingsBlock()[44];
+        sbyte utcHours = (sbyte) device.GetSettingsBlock()[39];
+        sbyte utcTenths = (sbyte) ((sbyte) device.GetSettingsBlock()[40] / 6);
+        this.timeZone = (utcHours * 10f + utcTenths) / 10f;
+        this.method = device.GetSettingsBlock()[42];
+        this.customFajrAngle = device.GetSettingsBlock()[43];
+        this.customIshaAngle = device.GetSettingsBlock()[44];
         this.HesaplarENLEMyeGöre = true;
-        this.GmtHesapla(date.Day, date.Month, date.Year);
-        namaz1 = this.ComputeTimes(this.gunes_benan);
+        this.CalculateJulianCentury(date.Day, date.Month, date.Year);
+        namaz1 = this.ComputeTimes(this.julianCentury);
         // Above 45 degrees the Fajr and Isha angles may never be reached; the code below replaces
         // Fajr and Isha by fixed rules.
         if (this.enlem > 45.0)
         {
           VakitHesaplayıcı.Namaz namaz3 = new VakitHesaplayıcı.Namaz(namaz1);
-          if (!this.DerinlikEkle)
+          if (!this.fajrAngleReached)
           {
             if (this.enlem <= 64.0)
-              this.imsak_tarihi = (int) Math.Floor(58.0915542285418 * Math.Acos(-(90.0 - this.enlem - this.aci_dikey) / 23.45) - 10.0);
+              this.imsak_tarihi = (int) Math.Floor(58.0915542285418 * Math.Acos(-(90.0 - this.enlem - this.fajrAngle) / 23.45) - 10.0);
             else
-              this.imsak_tarihi = (int) Math.Floor(58.0915542285418 * Math.Acos(-(26.0 - this.aci_dikey) / 23.45) - 10.0);
+              this.imsak_tarihi = (int) Math.Floor(58.0915542285418 * Math.Acos(-(26.0 - this.fajrAngle) / 23.45) - 10.0);
 
             // Each pass rebuilds the Julian century for 1 January and adds imsak_tarihi days; the
             // loop ends at the first day the angle is reachable, or at day 0.
-            while (!this.DerinlikEkle && this.imsak_tarihi != 0)
+            while (!this.fajrAngleReached && this.imsak_tarihi != 0)
             {
-              this.GmtHesapla(1, 1, date.Year);
-              this.gunes_benan += this.imsak_tarihi / 36525.0;
-              namaz3 = this.ComputeTimes(this.gunes_benan);
+              this.CalculateJulianCentury(1, 1, date.Year);
+              this.julianCentury += this.imsak_tarihi / 36525.0;
+              namaz3 = this.ComputeTimes(this.julianCentury);
               --this.imsak_tarihi;
             }
           }
@@ -171,9 +171,9 @@ namespace Timer
               namaz1.Times[0] = namaz3.Times[0];
             else
             {
-              this.GmtHesapla(1, 1, date.Year);
-              this.gunes_benan += this.esik_gun / 36525.0;
-              namaz3 = this.ComputeTimes(this.gunes_benan);
+              this.CalculateJulianCentury(1, 1, date.Year);
+              this.julianCentury += this.esik_gun / 36525.0;
+              namaz3 = this.ComputeTimes(this.julianCentury);
               // The gap shrinks by one minute for each day past the threshold but never drops
               // below the Isha gap plus 10 minutes.
               this.mutlaksüre = namaz3.Clocks[1].Hour * 60 + namaz3.Clocks[1].dakika - (namaz3.Clocks[0].Hour * 60 + namaz3.Clocks[0].dakika) - date.DayOfYear + this.esik_gun;
@@ -226,67 +226,66 @@ namespace Timer
       return namaz1;
     }
 
-    private void GmtHesapla(int date, int month, int year)
+    private void CalculateJulianCentury(int day, int month, int year)
     {
       if (month <= 2)
       {
         --year;
         month += 12;
       }
-      gunes_benan = (double) (year / 100);
+      julianCentury = year / 100;
       // Julian Day from a calendar date: January and February count as months 13 and 14 of the
       // previous year, and the year/100 terms apply the Gregorian correction. For 1 January 2000
       // this gives 2451544.5.
-      gunes_benan = (double) (long) (365.25 * (double) (year + 4716)) + (double) (long) (30.6001 * (double) (month + 1)) + (double) date + 2.0 - gunes_benan + (double) (int) (gunes_benan / 4.0) - 1524.5;
+      julianCentury = (long) (365.25 * (year + 4716)) + (long) (30.6001 * (month + 1)) + day + 2.0 - julianCentury + (int) (julianCentury / 4.0) - 1524.5;
       // Julian centuries since J2000.0 (JD 2451545.0); 1 January 2000 gives about -0.0000137.
-      gunes_benan = (gunes_benan - 2451545.0) / 36525.0;
+      julianCentury = (julianCentury - 2451545.0) / 36525.0;
     }
 
     public VakitHesaplayıcı.Namaz ComputeTimes(double hesap)
     {
       VakitHesaplayıcı.Namaz namaz = new VakitHesaplayıcı.Namaz();
-      double num1 = this.boylam;
-      double num2 = this.enlem;
-      int index = 0;
-      switch (this.isNerede)
+      double latitude = this.enlem;
+      int height = 0;
+      switch (this.method)
       {
         case 0:
-          this.aci_dikey = 18.0;
-          this.aci_yatay = 17.0;
+          this.fajrAngle = 18.0;
+          this.ishaAngle = 17.0;
           break;
         case 1:
-          this.aci_dikey = 15.0;
-          this.aci_yatay = 15.0;
+          this.fajrAngle = 15.0;
+          this.ishaAngle = 15.0;
           break;
         case 2:
-          this.aci_dikey = 16.0;
-          this.aci_yatay = 14.0;
+          this.fajrAngle = 16.0;
+          this.ishaAngle = 14.0;
           break;
         case 3:
-          this.aci_dikey = 19.5;
-          this.aci_yatay = 17.5;
+          this.fajrAngle = 19.5;
+          this.ishaAngle = 17.5;
           break;
         case 4:
-          this.aci_dikey = 18.0;
-          this.aci_yatay = 18.0;
+          this.fajrAngle = 18.0;
+          this.ishaAngle = 18.0;
           break;
         case 5:
-          this.aci_dikey = 19.0;
-          this.aci_yatay = 0.0;
+          this.fajrAngle = 19.0;
+          this.ishaAngle = 0.0;
           break;
         case 6:
-          this.aci_dikey = this.kerahat_uzun;
-          this.aci_yatay = this.imkansiz_saat;
+          this.fajrAngle = this.customFajrAngle;
+          this.ishaAngle = this.customIshaAngle;
           break;
       }
       if (this.HesaplarENLEMyeGöre)
       {
         // Latitude is clamped to 64 so that the arccos arguments below stay in range.
-        if (num2 > 64.0)
-          num2 = 64.0;
+        if (latitude > 64.0)
+          latitude = 64.0;
         // Inside this longitude/latitude box a different set of minute offsets is added to each of
         // the six times.
-        if (num1 > 25.0 && num1 < 46.0 && (num2 < 42.0 && num2 > 36.0))
+        if (this.boylam > 25.0 && this.boylam < 46.0 && (latitude < 42.0 && latitude > 36.0))
         {
           this.duzelt[0] = -1;
           this.duzelt[1] = -6;
@@ -319,36 +318,36 @@ namespace Timer
       this.gunes_lamda = 280.4664567 + hesap * (36000.76982779 + 3.032028E-4 * hesap + hesap * hesap / 49931000.0);
       this.gunes_lamda -= 360.0 * Math.Floor(this.gunes_lamda / 360.0);
       this.anomali = 357.52911 + hesap * (35999.0503 - (1.559E-4 * hesap));
-      this.tutulma_esin = 0.016708617 - (4.2037E-5 * hesap) - hesap * hesap * 1.236E-7;
-      this.verilen_dakika = 23.43916666 - 1.2777E-2 * hesap;
-      this.verilen_dakika += 0.00256 * Math.Cos((125.04 - 1934.136 * hesap) * Math.PI / 180.0);
-      this.yildizlar_teta = this.gunes_lamda + Math.Sin(this.anomali * Math.PI / 180.0) * (1.914602 - hesap * (0.004817 + 1.4E-5 * hesap)) + Math.Sin(this.anomali * Math.PI / 90.0) * (0.019993 - hesap * 0.000101) + Math.Sin(this.anomali * Math.PI / 60.0) * 0.000289;
-      this.yildizlar_teta = this.yildizlar_teta - 0.00569 - 0.00478 * Math.Sin((125.04 - 1934.136 * hesap) * Math.PI / 180.0);
-      // y = tan²(ε/2), used in the equation of time; yil ends up in minutes.
-      this.yaklasim = Math.Tan(this.verilen_dakika * Math.PI / 360.0);
+      this.eccentricity = 0.016708617 - (4.2037E-5 * hesap) - hesap * hesap * 1.236E-7;
+      this.obliquity = 23.43916666 - 1.2777E-2 * hesap;
+      this.obliquity += 0.00256 * Math.Cos((125.04 - 1934.136 * hesap) * Math.PI / 180.0);
+      this.sunApparentLongitude = this.gunes_lamda + Math.Sin(this.anomali * Math.PI / 180.0) * (1.914602 - hesap * (0.004817 + 1.4E-5 * hesap)) + Math.Sin(this.anomali * Math.PI / 90.0) * (0.019993 - hesap * 0.000101) + Math.Sin(this.anomali * Math.PI / 60.0) * 0.000289;
+      this.sunApparentLongitude = this.sunApparentLongitude - 0.00569 - 0.00478 * Math.Sin((125.04 - 1934.136 * hesap) * Math.PI / 180.0);
+      // y = tan²(ε/2), used in the equation of time; equationOfTime ends up in minutes.
+      this.yaklasim = Math.Tan(this.obliquity * Math.PI / 360.0);
       this.yaklasim *= this.yaklasim;
-      this.yil = (this.yaklasim * Math.Sin(this.gunes_lamda * Math.PI / 90.0) - 2.0 * this.tutulma_esin * Math.Sin(this.anomali * Math.PI / 180.0) + 2.0 * (2.0 * this.tutulma_esin * Math.Sin(this.anomali * Math.PI / 180.0)) * this.yaklasim * Math.Cos(this.gunes_lamda * Math.PI / 90.0) - 0.5 * this.yaklasim * this.yaklasim * Math.Sin(this.gunes_lamda * Math.PI / 45.0) - 1.25 * this.tutulma_esin * this.tutulma_esin * Math.Sin(this.anomali * Math.PI / 90.0)) / Math.PI * 180.0 * 4.0;
-      this.deklinasyon = Math.Asin(Math.Sin(this.verilen_dakika * Math.PI / 180.0) * Math.Sin(this.yildizlar_teta * Math.PI / 180.0));
+      this.equationOfTime = (this.yaklasim * Math.Sin(this.gunes_lamda * Math.PI / 90.0) - 2.0 * this.eccentricity * Math.Sin(this.anomali * Math.PI / 180.0) + 2.0 * (2.0 * this.eccentricity * Math.Sin(this.anomali * Math.PI / 180.0)) * this.yaklasim * Math.Cos(this.gunes_lamda * Math.PI / 90.0) - 0.5 * this.yaklasim * this.yaklasim * Math.Sin(this.gunes_lamda * Math.PI / 45.0) - 1.25 * this.eccentricity * this.eccentricity * Math.Sin(this.anomali * Math.PI / 90.0)) / Math.PI * 180.0 * 4.0;
+      this.deklinasyon = Math.Asin(Math.Sin(this.obliquity * Math.PI / 180.0) * Math.Sin(this.sunApparentLongitude * Math.PI / 180.0));
       this.deklinasyon = this.deklinasyon * 180.0 / Math.PI;
-      this.sure = 12.0 + (this.art_harf + this.duzelt_tum);
+      this.noon = 12.0 + (this.timeZone + this.duzelt_tum);
       // Solar noon in local hours: 12 plus the zone offset, minus longitude/15 and minus the
       // equation of time in hours.
-      this.sure = this.sure - num1 / 15.0 - this.yil / 60.0;
+      this.noon = this.noon - this.boylam / 15.0 - this.equationOfTime / 60.0;
       // The sunrise and sunset altitude of -0.8333° allows for refraction and the sun's radius;
-      // index is 0, so there is no height term.
-      this.gunes_art = Math.Sin((-0.8333 - 0.0347 * Math.Sqrt(index)) * Math.PI / 180.0);
-      this.gunes_art -= Math.Sin(this.deklinasyon * Math.PI / 180.0) * Math.Sin(num2 * Math.PI / 180.0);
-      this.gunes_art /= Math.Cos(this.deklinasyon * Math.PI / 180.0) * Math.Cos(num2 * Math.PI / 180.0);
-      this.gunes_art = Math.Acos(this.gunes_art);
-      this.gunes_art /= 15.0;
-      this.gunes_art = this.gunes_art * 180.0 / Math.PI;
-      this.ufuk_acisi = -0.017452 - Math.Sin(this.deklinasyon * Math.PI / 180.0) * Math.Sin(num2 * Math.PI / 180.0);
-      this.ufuk_acisi /= Math.Cos(this.deklinasyon * Math.PI / 180.0) * Math.Cos(num2 * Math.PI / 180.0);
+      // height is 0, so there is no height term.
+      this.sunriseHourAngle = Math.Sin((-0.8333 - 0.0347 * Math.Sqrt(height)) * Math.PI / 180.0);
+      this.sunriseHourAngle -= Math.Sin(this.deklinasyon * Math.PI / 180.0) * Math.Sin(latitude * Math.PI / 180.0);
+      this.sunriseHourAngle /= Math.Cos(this.deklinasyon * Math.PI / 180.0) * Math.Cos(latitude * Math.PI / 180.0);
+      this.sunriseHourAngle = Math.Acos(this.sunriseHourAngle);
+      this.sunriseHourAngle /= 15.0;
+      this.sunriseHourAngle = this.sunriseHourAngle * 180.0 / Math.PI;
+      this.ufuk_acisi = -0.017452 - Math.Sin(this.deklinasyon * Math.PI / 180.0) * Math.Sin(latitude * Math.PI / 180.0);
+      this.ufuk_acisi /= Math.Cos(this.deklinasyon * Math.PI / 180.0) * Math.Cos(latitude * Math.PI / 180.0);
       this.ufuk_acisi = Math.Acos(this.ufuk_acisi);
       this.ufuk_acisi /= 15.0;
       this.ufuk_acisi = this.ufuk_acisi * 180.0 / Math.PI;
-      this.yatsi_acisi = (Math.Sin(this.aci_yatay * Math.PI / 180.0) + Math.Sin(this.deklinasyon * Math.PI / 180.0) * Math.Sin(num2 * Math.PI / 180.0)) * -1.0;
-      this.yatsi_acisi /= Math.Cos(this.deklinasyon * Math.PI / 180.0) * Math.Cos(num2 * Math.PI / 180.0);
+      this.yatsi_acisi = (Math.Sin(this.ishaAngle * Math.PI / 180.0) + Math.Sin(this.deklinasyon * Math.PI / 180.0) * Math.Sin(latitude * Math.PI / 180.0)) * -1.0;
+      this.yatsi_acisi /= Math.Cos(this.deklinasyon * Math.PI / 180.0) * Math.Cos(latitude * Math.PI / 180.0);
       // A value below -1 means the sun never goes that deep; clamping gives acos = 180°, a hour
       // angle of 12 h.
       if (this.yatsi_acisi < -1.0)
@@ -358,35 +357,35 @@ namespace Timer
       this.yatsi_acisi = this.yatsi_acisi * 180.0 / Math.PI;
       // Asr altitude from cot(A) = 1 + tan|φ - δ|, so a shadow of one object length plus the noon
       // shadow.
-      this._gunes_benan_dergi = Math.Sin(Math.Atan(1.0 / (1.0 + Math.Tan((Math.PI / 180.0) * Math.Abs(num2 - this.deklinasyon))))) - Math.Sin(this.deklinasyon * Math.PI / 180.0) * Math.Sin(num2 * Math.PI / 180.0);
-      this._gunes_benan_dergi /= Math.Cos(this.deklinasyon * Math.PI / 180.0) * Math.Cos(num2 * Math.PI / 180.0);
-      this._gunes_benan_dergi = Math.Acos(this._gunes_benan_dergi);
-      this._gunes_benan_dergi /= 15.0;
-      this._gunes_benan_dergi = this._gunes_benan_dergi * 180.0 / Math.PI;
-      this.gunes_tanim_gunes_degil = -Math.Sin(this.aci_dikey * Math.PI / 180.0) - Math.Sin(this.deklinasyon * Math.PI / 180.0) * Math.Sin(num2 * Math.PI / 180.0);
-      this.gunes_tanim_gunes_degil /= Math.Cos(this.deklinasyon * Math.PI / 180.0) * Math.Cos(num2 * Math.PI / 180.0);
-      // DerinlikEkle shows whether the Fajr depression is really reached; the high-latitude loop
+      this.asrHourAngle = Math.Sin(Math.Atan(1.0 / (1.0 + Math.Tan((Math.PI / 180.0) * Math.Abs(latitude - this.deklinasyon))))) - Math.Sin(this.deklinasyon * Math.PI / 180.0) * Math.Sin(latitude * Math.PI / 180.0);
+      this.asrHourAngle /= Math.Cos(this.deklinasyon * Math.PI / 180.0) * Math.Cos(latitude * Math.PI / 180.0);
+      this.asrHourAngle = Math.Acos(this.asrHourAngle);
+      this.asrHourAngle /= 15.0;
+      this.asrHourAngle = this.asrHourAngle * 180.0 / Math.PI;
+      this.fajrHourAngle = -Math.Sin(this.fajrAngle * Math.PI / 180.0) - Math.Sin(this.deklinasyon * Math.PI / 180.0) * Math.Sin(latitude * Math.PI / 180.0);
+      this.fajrHourAngle /= Math.Cos(this.deklinasyon * Math.PI / 180.0) * Math.Cos(latitude * Math.PI / 180.0);
+      // fajrAngleReached shows whether the Fajr depression is really reached; the high-latitude loop
       // reads it.
-      if (this.gunes_tanim_gunes_degil < -1.0)
+      if (this.fajrHourAngle < -1.0)
       {
-        this.DerinlikEkle = false;
-        this.gunes_tanim_gunes_degil = -1.0;
+        this.fajrAngleReached = false;
+        this.fajrHourAngle = -1.0;
       }
       else
-        this.DerinlikEkle = true;
-      this.gunes_tanim_gunes_degil = Math.Acos(this.gunes_tanim_gunes_degil);
-      this.gunes_tanim_gunes_degil /= 15.0;
-      this.gunes_tanim_gunes_degil = this.gunes_tanim_gunes_degil * 180.0 / Math.PI;
-      namaz.Times[0] = this.sure - this.gunes_tanim_gunes_degil;
-      namaz.Times[1] = this.sure - this.gunes_art;
-      namaz.Times[2] = this.sure;
-      namaz.Times[3] = this.sure + this._gunes_benan_dergi;
-      namaz.Times[4] = this.sure + this.gunes_art;
-      namaz.Times[5] = this.sure + this.yatsi_acisi;
+        this.fajrAngleReached = true;
+      this.fajrHourAngle = Math.Acos(this.fajrHourAngle);
+      this.fajrHourAngle /= 15.0;
+      this.fajrHourAngle = this.fajrHourAngle * 180.0 / Math.PI;
+      namaz.Times[0] = this.noon - this.fajrHourAngle;
+      namaz.Times[1] = this.noon - this.sunriseHourAngle;
+      namaz.Times[2] = this.noon;
+      namaz.Times[3] = this.noon + this.asrHourAngle;
+      namaz.Times[4] = this.noon + this.sunriseHourAngle;
+      namaz.Times[5] = this.noon + this.yatsi_acisi;
       for (byte index1 = 0; index1 < 6; ++index1)
       {
         // Method 5 sets Isha to Maghrib plus 1 h 30 min, not to an angle.
-        if (this.isNerede == 5 && index1 == 5)
+        if (this.method == 5 && index1 == 5)
         {
           namaz.Clocks[index1].Hour = namaz.Clocks[4].Hour + 1;
           namaz.Clocks[index1].dakika = namaz.Clocks[4].dakika + 30;
@@ -394,7 +393,7 @@ namespace Timer
         else
         {
           namaz.Clocks[index1].Hour = this.TamsayıÜret(namaz.Times[index1]);
-          namaz.Clocks[index1].dakika = this.BenimYonetemCek(namaz.Times[index1]) + this.duzelt[index1];
+          namaz.Clocks[index1].dakika = this.GetMinutes(namaz.Times[index1]) + this.duzelt[index1];
         }
         // Carries one step only; offsets beyond ±60 minutes or hours past 24 are not wrapped.
         if (namaz.Clocks[index1].dakika < 0)
@@ -413,30 +412,28 @@ namespace Timer
 
     private int TamsayıÜret(double sure)
     {
-      int b = (int) sure;
-      return b;
+      return (int) sure;
     }
 
     /// <summary>
     /// Minutes of a fractional hour; a value within 0.25 minute below the next whole minute is
     /// rounded up to it.
     /// </summary>
-    private int BenimYonetemCek(double hesap1)
+    private int GetMinutes(double hesap1)
     {
-      double num1 = hesap1;
-      double num4 = num1 - Math.Floor(num1);
-      double num5 = num4 * 60.0;
-      double num6 = num5 + 0.25;
-      double num7 = num5 - 0.25;
-      if ((int) num6 > (int) num5)
+      double fraction = hesap1 - Math.Floor(hesap1);
+      double minutes = fraction * 60.0;
+      double up = minutes + 0.25;
+      double down = minutes - 0.25;
+      if ((int) up > (int) minutes)
       {
-        num5 = num5 + 1.0;
+        minutes = minutes + 1.0;
       }
-      else if ((int) num7 < (int) num5)
+      else if ((int) down < (int) minutes)
       {
-        num5 = Math.Floor(num5);
+        minutes = Math.Floor(minutes);
       }
-      return (int) num5;
+      return (int) minutes;
     }
 
     public class Namaz
