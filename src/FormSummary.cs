@@ -13,7 +13,7 @@ namespace Timer
         private System.ComponentModel.IContainer components;
         private SplitContainer splitMain;
         private Button buttonCancel;
-        private Button buttonCopy;
+        private Button buttonWrite;
         private TextBox GPSOutputDataWindow;
         private SplitContainer splitContainer1;
         private Splitter splitter1;
@@ -34,7 +34,7 @@ namespace Timer
             this.GPSOutputDataWindow = new System.Windows.Forms.TextBox();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.buttonCancel = new System.Windows.Forms.Button();
-            this.buttonCopy = new System.Windows.Forms.Button();
+            this.buttonWrite = new System.Windows.Forms.Button();
             this.splitMain.Panel1.SuspendLayout();
             this.splitMain.Panel2.SuspendLayout();
             this.splitMain.SuspendLayout();
@@ -103,7 +103,7 @@ namespace Timer
             // splitContainer1.Panel2
             // 
             this.splitContainer1.Panel2.Controls.Add(this.buttonCancel);
-            this.splitContainer1.Panel2.Controls.Add(this.buttonCopy);
+            this.splitContainer1.Panel2.Controls.Add(this.buttonWrite);
             this.splitContainer1.Size = new System.Drawing.Size(516, 32);
             // Panel2 of this container holds both buttons at fixed positions.
             this.splitContainer1.SplitterDistance = 335;
@@ -120,15 +120,15 @@ namespace Timer
             this.buttonCancel.UseVisualStyleBackColor = true;
             this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             // 
-            // buttonCopy
+            // buttonWrite
             // 
-            this.buttonCopy.Location = new System.Drawing.Point(9, 4);
-            this.buttonCopy.Name = StringResources.ResourceLookup.Lookup(8408);
-            this.buttonCopy.Size = new System.Drawing.Size(75, 23);
-            this.buttonCopy.TabIndex = 1;
-            this.buttonCopy.Text = StringResources.ResourceLookup.Lookup(8440);
-            this.buttonCopy.UseVisualStyleBackColor = true;
-            this.buttonCopy.Click += new System.EventHandler(this.buttonCopy_Click);
+            this.buttonWrite.Location = new System.Drawing.Point(9, 4);
+            this.buttonWrite.Name = StringResources.ResourceLookup.Lookup(8408);
+            this.buttonWrite.Size = new System.Drawing.Size(75, 23);
+            this.buttonWrite.TabIndex = 1;
+            this.buttonWrite.Text = StringResources.ResourceLookup.Lookup(8440);
+            this.buttonWrite.UseVisualStyleBackColor = true;
+            this.buttonWrite.Click += new System.EventHandler(this.buttonCopy_Click);
             // 
             // FormSummary
             // 
@@ -172,7 +172,7 @@ namespace Timer
         {
             Language lg = Language.GetInstance();
             this.Text = lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8506), lg.GetCulture());
-            buttonCopy.Text = lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8530), lg.GetCulture());
+            buttonWrite.Text = lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8530), lg.GetCulture());
             buttonCancel.Text = lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8556), lg.GetCulture());
         }
         /// <summary>
@@ -190,17 +190,17 @@ namespace Timer
             // Cleared first because every section below only appends.
             GPSOutputDataWindow.Text = "";
             /***********************************************
-            * Astro500 GPS information on system status
+            * Summer time
             ************************************************/
             if (DeviceDevice != null)
             {
                 // Everything below needs the device. With no device, the window stays empty.
                 GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8604), lg.GetCulture());
                 GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(8642);
-                // Bits 0 and 1 of header byte 2 give the positioning mode, so a1 is always 0 to 3
+                // Bits 0 and 1 of header byte 2 give the summer-time mode, so summerTimeMode is always 0 to 3
                 // and every value has its own case below.
-                int a1 = (DeviceDevice.GetHeaderBlock()[2] & 0x03);
-                switch (a1)
+                int summerTimeMode = (DeviceDevice.GetHeaderBlock()[2] & 0x03);
+                switch (summerTimeMode)
                 {
                     case 0:
                         GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8650), lg.GetCulture());
@@ -210,57 +210,57 @@ namespace Timer
                         break;
                     case 2:
                         DateTime dt = DateTime.Now;
-                        int gpsstat = DeviceDevice.GetSettingsBlock()[1];
-                        int gpsbatt = DeviceDevice.GetSettingsBlock()[2];
-                        int gpstype = DeviceDevice.GetSettingsBlock()[3];
+                        int startMonth = DeviceDevice.GetSettingsBlock()[1];
+                        int startWeek = DeviceDevice.GetSettingsBlock()[2];
+                        int startDay = DeviceDevice.GetSettingsBlock()[3];
                         // Only the hour and minute come from the device (settings bytes 4 and 5).
                         // Today's date is used just to build a valid DateTime, and only the time
                         // part is printed. An hour above 23 or a minute above 59 makes the
                         // constructor throw ArgumentOutOfRangeException, which ends ContentSet
                         // while the form is still being built.
-                        DateTime gpsclock = new DateTime(dt.Year, dt.Month, dt.Day, DeviceDevice.GetSettingsBlock()[4], DeviceDevice.GetSettingsBlock()[5], 0);
-                        int gpscomp = DeviceDevice.GetSettingsBlock()[6];
-                        int gpssupp = DeviceDevice.GetSettingsBlock()[7];
-                        int speconv = DeviceDevice.GetSettingsBlock()[8];
-                        // Same rule as gpsclock: today's date plus hour and minute from settings
+                        DateTime startTime = new DateTime(dt.Year, dt.Month, dt.Day, DeviceDevice.GetSettingsBlock()[4], DeviceDevice.GetSettingsBlock()[5], 0);
+                        int endMonth = DeviceDevice.GetSettingsBlock()[6];
+                        int endWeek = DeviceDevice.GetSettingsBlock()[7];
+                        int endDay = DeviceDevice.GetSettingsBlock()[8];
+                        // Same rule as startTime: today's date plus hour and minute from settings
                         // bytes 9 and 10. Out-of-range bytes throw.
-                        DateTime specorg = new DateTime(dt.Year, dt.Month, dt.Day, DeviceDevice.GetSettingsBlock()[9], DeviceDevice.GetSettingsBlock()[10], 0);
+                        DateTime endTime = new DateTime(dt.Year, dt.Month, dt.Day, DeviceDevice.GetSettingsBlock()[9], DeviceDevice.GetSettingsBlock()[10], 0);
                         GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8704), lg.GetCulture());
                         GPSOutputDataWindow.Text += (cr + tab);
                         GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8726), lg.GetCulture());
                         GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(8760);
-                        GPSOutputDataWindow.Text += ((lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8768), lg.GetCulture()))) + qm + gpsstat_GetText(gpsstat) + qm + ((tc)) + qm;
-                        // A battery byte of 5 prints a fixed localized label instead of the raw
+                        GPSOutputDataWindow.Text += ((lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8768), lg.GetCulture()))) + qm + GetMonthText(startMonth) + qm + ((tc)) + qm;
+                        // A week byte of 5 prints a fixed localized label instead of the raw
                         // number. Any other value is printed as-is.
-                        if (gpsbatt == 5)
+                        if (startWeek == 5)
                         {
                             GPSOutputDataWindow.Text += ((lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8788), lg.GetCulture()))) + qm + (lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8806), lg.GetCulture())) + qm + ((tc)) + qm;
                         }
                         else
                         {
-                            GPSOutputDataWindow.Text += ((lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8824), lg.GetCulture()))) + qm + (gpsbatt) + qm + ((tc)) + qm;
+                            GPSOutputDataWindow.Text += ((lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8824), lg.GetCulture()))) + qm + (startWeek) + qm + ((tc)) + qm;
                         }
-                        // The value passed here is gpstype, and it goes through speconv_GetText.
+                        // The value passed here is startDay, and it goes through GetDayText.
                         // That table only maps 0 to 6, so any other byte prints an empty value
                         // between the separators.
-                        GPSOutputDataWindow.Text += ((lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8842), lg.GetCulture()))) + StringResources.ResourceLookup.Lookup(8858) + (speconv_GetText(gpstype)) + qm + ((tc)) + qm;
-                        GPSOutputDataWindow.Text += (lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8864), lg.GetCulture()) + StringResources.ResourceLookup.Lookup(8890)) + gpsclock.ToString(StringResources.ResourceLookup.Lookup(8896));
+                        GPSOutputDataWindow.Text += ((lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8842), lg.GetCulture()))) + StringResources.ResourceLookup.Lookup(8858) + (GetDayText(startDay)) + qm + ((tc)) + qm;
+                        GPSOutputDataWindow.Text += (lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8864), lg.GetCulture()) + StringResources.ResourceLookup.Lookup(8890)) + startTime.ToString(StringResources.ResourceLookup.Lookup(8896));
                         GPSOutputDataWindow.Text += (cr + tab);
                         GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8910), lg.GetCulture());
                         GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(8944);
-                        GPSOutputDataWindow.Text += ((lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8952), lg.GetCulture()))) + qm + (gpsstat_GetText(gpscomp)) + qm + ((tc)) + qm;
-                        // Same rule as the battery line above: 5 prints a fixed label, and any
+                        GPSOutputDataWindow.Text += ((lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8952), lg.GetCulture()))) + qm + (GetMonthText(endMonth)) + qm + ((tc)) + qm;
+                        // Same rule as the week line above: 5 prints a fixed label, and any
                         // other value is printed as a number.
-                        if (gpssupp == 5)
+                        if (endWeek == 5)
                         {
                             GPSOutputDataWindow.Text += ((lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8972), lg.GetCulture()))) + qm + (lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(8990), lg.GetCulture())) + qm + ((tc)) + qm;
                         }
                         else
                         {
-                            GPSOutputDataWindow.Text += ((lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9008), lg.GetCulture()))) + qm + (gpssupp) + qm + ((tc)) + qm;
+                            GPSOutputDataWindow.Text += ((lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9008), lg.GetCulture()))) + qm + (endWeek) + qm + ((tc)) + qm;
                         }
-                        GPSOutputDataWindow.Text += ((lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9026), lg.GetCulture()))) + qm + (speconv_GetText(speconv)) + qm + ((tc)) + qm;
-                        GPSOutputDataWindow.Text += (lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9042), lg.GetCulture()) + qm) + specorg.ToString(StringResources.ResourceLookup.Lookup(9068));
+                        GPSOutputDataWindow.Text += ((lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9026), lg.GetCulture()))) + qm + (GetDayText(endDay)) + qm + ((tc)) + qm;
+                        GPSOutputDataWindow.Text += (lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9042), lg.GetCulture()) + qm) + endTime.ToString(StringResources.ResourceLookup.Lookup(9068));
                         break;
                     case 3:
                         GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9082), lg.GetCulture());
@@ -268,7 +268,7 @@ namespace Timer
                 }
                 GPSOutputDataWindow.Text += ((cr) + (cr));
                 /***********************************************
-                * SatCom status 
+                * Clock
                 ************************************************/
                 GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9104), lg.GetCulture());
                 GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(9154);
@@ -284,24 +284,24 @@ namespace Timer
                         // 12 the month and byte 13 is the year minus 2000. For example, bytes 11
                         // to 15 = 7, 3, 24, 14, 30 give 7 March 2024, 14:30. Invalid values throw
                         // from the DateTime constructor.
-                        DateTime mdtg = new DateTime(DeviceDevice.GetSettingsBlock()[13] + 2000, DeviceDevice.GetSettingsBlock()[12], DeviceDevice.GetSettingsBlock()[11], DeviceDevice.GetSettingsBlock()[14], DeviceDevice.GetSettingsBlock()[15], 0);
-                        GPSOutputDataWindow.Text += mdtg.ToString(StringResources.ResourceLookup.Lookup(9188));
+                        DateTime clockTime = new DateTime(DeviceDevice.GetSettingsBlock()[13] + 2000, DeviceDevice.GetSettingsBlock()[12], DeviceDevice.GetSettingsBlock()[11], DeviceDevice.GetSettingsBlock()[14], DeviceDevice.GetSettingsBlock()[15], 0);
+                        GPSOutputDataWindow.Text += clockTime.ToString(StringResources.ResourceLookup.Lookup(9188));
                         break;
                 }
                 GPSOutputDataWindow.Text += ((cr) + (cr));
                 /**************************************************
-                * Astrogeophysical observatory informations 
+                * Periods
                 **************************************************/
                 GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9224), lg.GetCulture());
                 GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(9264);
-                // Two independent fields in header byte 3. Bits 0 and 1 (gpsrf, 0 to 3) give the
-                // positioning recording. Bits 2 and 3 (enRec, kept unshifted, so 0, 4, 8 or 12)
-                // give the general recording.
-                int gpsrf = (DeviceDevice.GetHeaderBlock()[3] & 0x03);
-                int enRec = (DeviceDevice.GetHeaderBlock()[3] & 0x0C);
+                // Two independent fields in header byte 3. Bits 0 and 1 (period1, 0 to 3) give the
+                // first period. Bits 2 and 3 (period2, kept unshifted, so 0, 4, 8 or 12)
+                // give the second period.
+                int period1 = (DeviceDevice.GetHeaderBlock()[3] & 0x03);
+                int period2 = (DeviceDevice.GetHeaderBlock()[3] & 0x0C);
                 // When both fields are zero, one combined line replaces the two detailed
                 // sub-lines.
-                if (gpsrf == 0 && enRec == 0)
+                if (period1 == 0 && period2 == 0)
                 {
                     GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9272), lg.GetCulture());
                 }
@@ -310,8 +310,8 @@ namespace Timer
                     GPSOutputDataWindow.Text += ((cr) + (tab));
                     GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9298), lg.GetCulture());
                     GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(9320);
-                    // gpsrf value 2 has no case, so it prints the label with nothing after it.
-                    switch (gpsrf)
+                    // period1 value 2 has no case, so it prints the label with nothing after it.
+                    switch (period1)
                     {
                         case 0:
                             GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9328), lg.GetCulture());
@@ -322,19 +322,19 @@ namespace Timer
                         case 3:
                             // Start and end are year-minus-2000, month, day in settings bytes 16
                             // to 18 and 19 to 21. Note that this is year-first, unlike the
-                            // satellite timestamp above.
-                            DateTime ppsets = new DateTime(DeviceDevice.GetSettingsBlock()[16] + 2000, DeviceDevice.GetSettingsBlock()[17], DeviceDevice.GetSettingsBlock()[18]);
-                            DateTime ppsete = new DateTime(DeviceDevice.GetSettingsBlock()[19] + 2000, DeviceDevice.GetSettingsBlock()[20], DeviceDevice.GetSettingsBlock()[21]);
+                            // clock above.
+                            DateTime period1Start = new DateTime(DeviceDevice.GetSettingsBlock()[16] + 2000, DeviceDevice.GetSettingsBlock()[17], DeviceDevice.GetSettingsBlock()[18]);
+                            DateTime period1End = new DateTime(DeviceDevice.GetSettingsBlock()[19] + 2000, DeviceDevice.GetSettingsBlock()[20], DeviceDevice.GetSettingsBlock()[21]);
                             GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9376), lg.GetCulture());
-                            GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(9394) + ppsets.ToString(StringResources.ResourceLookup.Lookup(9404)) + StringResources.ResourceLookup.Lookup(9428) + ppsete.ToString(StringResources.ResourceLookup.Lookup(9438)) + StringResources.ResourceLookup.Lookup(9462);
+                            GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(9394) + period1Start.ToString(StringResources.ResourceLookup.Lookup(9404)) + StringResources.ResourceLookup.Lookup(9428) + period1End.ToString(StringResources.ResourceLookup.Lookup(9438)) + StringResources.ResourceLookup.Lookup(9462);
                             break;
                     }
                     GPSOutputDataWindow.Text += (cr + tab);
                     GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9470), lg.GetCulture());
                     GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(9492);
-                    // enRec is compared unshifted (0, 4 or 12). Value 8 has no case and prints
+                    // period2 is compared unshifted (0, 4 or 12). Value 8 has no case and prints
                     // nothing after the label.
-                    switch (enRec)
+                    switch (period2)
                     {
                         case 0:
                             GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9500), lg.GetCulture());
@@ -343,18 +343,18 @@ namespace Timer
                             GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9526), lg.GetCulture());
                             break;
                         case 12:
-                            // Recording start and stop come from settings bytes 22 to 24 and 25 to
+                            // Period start and end come from settings bytes 22 to 24 and 25 to
                             // 27, year-minus-2000 first. A zero month or day throws.
-                            DateTime recstart = new DateTime(DeviceDevice.GetSettingsBlock()[22] + 2000, DeviceDevice.GetSettingsBlock()[23], DeviceDevice.GetSettingsBlock()[24]);
-                            DateTime recstop = new DateTime(DeviceDevice.GetSettingsBlock()[25] + 2000, DeviceDevice.GetSettingsBlock()[26], DeviceDevice.GetSettingsBlock()[27]);
+                            DateTime period2Start = new DateTime(DeviceDevice.GetSettingsBlock()[22] + 2000, DeviceDevice.GetSettingsBlock()[23], DeviceDevice.GetSettingsBlock()[24]);
+                            DateTime period2End = new DateTime(DeviceDevice.GetSettingsBlock()[25] + 2000, DeviceDevice.GetSettingsBlock()[26], DeviceDevice.GetSettingsBlock()[27]);
                             GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9548), lg.GetCulture());
-                            GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(9566) + recstart.ToString(StringResources.ResourceLookup.Lookup(9576)) + StringResources.ResourceLookup.Lookup(9600) + recstop.ToString(StringResources.ResourceLookup.Lookup(9610)) + StringResources.ResourceLookup.Lookup(9634);
+                            GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(9566) + period2Start.ToString(StringResources.ResourceLookup.Lookup(9576)) + StringResources.ResourceLookup.Lookup(9600) + period2End.ToString(StringResources.ResourceLookup.Lookup(9610)) + StringResources.ResourceLookup.Lookup(9634);
                             break;
                     }
                 }
                 GPSOutputDataWindow.Text += ((cr) + (cr));
                 /**************************************************
-                * Som more about firmware state 
+                * On/off option
                 **************************************************/
                 GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9642), lg.GetCulture());
                 GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(9674);
@@ -371,26 +371,26 @@ namespace Timer
                 }
                 GPSOutputDataWindow.Text += ((cr) + (cr));
                 /**********************************************
-                * Addon mit controller box status and trigger
+                * Options 1 and 2
                 ***********************************************/
                 GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9730), lg.GetCulture());
                 GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(9764);
-                // Bit 5 (box) and bit 6 (trigger) of header byte 2 are independent. Either or both
+                // Bit 5 (option 1) and bit 6 (option 2) of header byte 2 are independent. Either or both
                 // sub-lines may appear, and the "none" text is printed only when both are clear.
-                int box = (DeviceDevice.GetHeaderBlock()[2] & 0x20);
-                int trigger = (DeviceDevice.GetHeaderBlock()[2] & 0x40);
+                int option1 = (DeviceDevice.GetHeaderBlock()[2] & 0x20);
+                int option2 = (DeviceDevice.GetHeaderBlock()[2] & 0x40);
 
-                if ((box != 0) || trigger != 0)
+                if ((option1 != 0) || option2 != 0)
                 {
-                    if (box != 0)
+                    if (option1 != 0)
                     {
                         GPSOutputDataWindow.Text += ((cr) + (tab));
                         GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9772), lg.GetCulture());
                         GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(9792);
-                        // Settings byte 37 packs two flags: bit 0 is shown for the box and bit 4
-                        // for the trigger.
-                        int p2addr = (DeviceDevice.GetSettingsBlock()[37] & 0x01);
-                        if (p2addr != 0)
+                        // Settings byte 37 packs two flags: bit 0 is shown for option 1 and bit 4
+                        // for option 2.
+                        int option1State = (DeviceDevice.GetSettingsBlock()[37] & 0x01);
+                        if (option1State != 0)
                         {
                             GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9800), lg.GetCulture());
                         }
@@ -399,13 +399,13 @@ namespace Timer
                             GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9818), lg.GetCulture());
                         }
                     }
-                    if (trigger != 0)
+                    if (option2 != 0)
                     {
                         GPSOutputDataWindow.Text += ((cr) + (tab));
                         GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9840), lg.GetCulture());
                         GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(9860);
-                        int ta = (DeviceDevice.GetSettingsBlock()[37] & 0x10);
-                        if (ta != 0)
+                        int option2State = (DeviceDevice.GetSettingsBlock()[37] & 0x10);
+                        if (option2State != 0)
                         {
                             GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9868), lg.GetCulture());
                         }
@@ -421,7 +421,7 @@ namespace Timer
                 }
                 GPSOutputDataWindow.Text += ((cr) + (cr));
                 /**********************************************
-                * Field sense quality 
+                * Number of settings byte 41
                 ***********************************************/
                 GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(9934), lg.GetCulture());
                 GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(9976);
@@ -440,7 +440,7 @@ namespace Timer
                 }
                 GPSOutputDataWindow.Text += ((cr) + (cr));
                 /**********************************************
-                * Measurement status 
+                * Location and time offset
                 ***********************************************/
                 GPSOutputDataWindow.Text += (StringResources.ResourceLookup.Lookup(10010));
                 GPSOutputDataWindow.Text += ((cr) + (cr));
@@ -455,41 +455,41 @@ namespace Timer
                         GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(10098), lg.GetCulture());
                         break;
                     case 0x08:
-                        int magd = DeviceDevice.GetSettingsBlock()[33];
-                        int magm = DeviceDevice.GetSettingsBlock()[34];
-                        int magy = DeviceDevice.GetSettingsBlock()[35];
+                        int latDegree = DeviceDevice.GetSettingsBlock()[33];
+                        int latMinute = DeviceDevice.GetSettingsBlock()[34];
+                        int longDegree = DeviceDevice.GetSettingsBlock()[35];
 
-                        int magdelta = DeviceDevice.GetSettingsBlock()[36];
-                        // Settings byte 38 holds two error flags: bit 0 picks the text for
-                        // ErrorCodeA and bit 4 the text for ErrorCodeB. Each starts with its
+                        int longMinute = DeviceDevice.GetSettingsBlock()[36];
+                        // Settings byte 38 holds two sign flags: bit 0 picks the text for
+                        // northSouth and bit 4 the text for eastWest. Each starts with its
                         // "clear" text and is replaced only when the bit is set.
-                        bool fAA = ((DeviceDevice.GetSettingsBlock()[38] & 0x01) == 0) ? false : true;
-                        bool fBB = ((DeviceDevice.GetSettingsBlock()[38] & 0x10) == 0) ? false : true;
+                        bool north = ((DeviceDevice.GetSettingsBlock()[38] & 0x01) == 0) ? false : true;
+                        bool east = ((DeviceDevice.GetSettingsBlock()[38] & 0x10) == 0) ? false : true;
 
-                        string ErrorCodeA = Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(10124), Language.GetInstance().GetCulture());
-                        if (fAA) ErrorCodeA = Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(10144), Language.GetInstance().GetCulture());
+                        string northSouth = Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(10124), Language.GetInstance().GetCulture());
+                        if (north) northSouth = Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(10144), Language.GetInstance().GetCulture());
 
-                        string ErrorCodeB = Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(10164), Language.GetInstance().GetCulture());
-                        if (fBB) ErrorCodeB = Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(10182), Language.GetInstance().GetCulture());
+                        string eastWest = Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(10164), Language.GetInstance().GetCulture());
+                        if (east) eastWest = Language.GetInstance().GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(10182), Language.GetInstance().GetCulture());
 
                         GPSOutputDataWindow.Text += ((cr) + (tab));
                         GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(10200), lg.GetCulture());
                         GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(10226);
-                        // Day, then month, then the A error text, joined by fixed separators.
-                        GPSOutputDataWindow.Text += (magd) + (StringResources.ResourceLookup.Lookup(10234)) + (magm) + (StringResources.ResourceLookup.Lookup(10242))
-                            + (ErrorCodeA);
+                        // Degrees, then minutes, then the north/south text, joined by fixed separators.
+                        GPSOutputDataWindow.Text += (latDegree) + (StringResources.ResourceLookup.Lookup(10234)) + (latMinute) + (StringResources.ResourceLookup.Lookup(10242))
+                            + (northSouth);
                         GPSOutputDataWindow.Text += ((cr) + (tab));
                         GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(10250), lg.GetCulture());
                         GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(10278);
-                        // The year byte is printed raw here, with no 2000 added, followed by the
-                        // delta byte and the B error text.
-                        GPSOutputDataWindow.Text += (magy) + (StringResources.ResourceLookup.Lookup(10286)) + (magdelta) + (StringResources.ResourceLookup.Lookup(10294))
-                            + (ErrorCodeB);
+                        // The longitude degrees byte is printed raw, followed by the minutes byte and
+                        // the east/west text.
+                        GPSOutputDataWindow.Text += (longDegree) + (StringResources.ResourceLookup.Lookup(10286)) + (longMinute) + (StringResources.ResourceLookup.Lookup(10294))
+                            + (eastWest);
 
-                        // Bit 6 of header byte 3 enables the shunt line. Without it, nothing about
-                        // the shunt is printed.
-                        int Rshunt = DeviceDevice.GetHeaderBlock()[3] & 0x40;
-                        if (Rshunt != 0)
+                        // Bit 6 of header byte 3 enables the time offset line. Without it, nothing
+                        // about the offset is printed.
+                        int offsetInUse = DeviceDevice.GetHeaderBlock()[3] & 0x40;
+                        if (offsetInUse != 0)
                         {
                             // The cast reads the byte as signed, so values above 127 become
                             // negative (0xFD becomes -3). x1 is the whole part.
@@ -500,7 +500,7 @@ namespace Timer
                             sbyte x2 = (sbyte)((sbyte)DeviceDevice.GetSettingsBlock()[40] / 6);
                             // Whole part and tenths combined. For example, x1 = 3 and x2 = 5 give
                             // (30 + 5) / 10 = 3.5, and x1 = -3 and x2 = -2 give -3.2.
-                            float rshunt = (float)(x1 * 10 + x2) / (float)10.0;
+                            float utcOffset = (float)(x1 * 10 + x2) / (float)10.0;
 
                             GPSOutputDataWindow.Text += (cr + tab);
                             GPSOutputDataWindow.Text += lg.GetResourceManager().GetString(StringResources.ResourceLookup.Lookup(10302), lg.GetCulture());
@@ -510,14 +510,14 @@ namespace Timer
                             // zero.
                             if (x2 == 0)
                             {
-                                GPSOutputDataWindow.Text += (StringResources.ResourceLookup.Lookup(10336)) + (rshunt > 0f ? (StringResources.ResourceLookup.Lookup(10348)) : (string.Empty))
+                                GPSOutputDataWindow.Text += (StringResources.ResourceLookup.Lookup(10336)) + (utcOffset > 0f ? (StringResources.ResourceLookup.Lookup(10348)) : (string.Empty))
                                     + (x1)
                                     + (StringResources.ResourceLookup.Lookup(10354));
                             }
                             else
                             {
-                                GPSOutputDataWindow.Text += (StringResources.ResourceLookup.Lookup(10362)) + (rshunt > 0f ? (StringResources.ResourceLookup.Lookup(10374)) : (string.Empty))
-                                    + (rshunt.ToString(StringResources.ResourceLookup.Lookup(10380)))
+                                GPSOutputDataWindow.Text += (StringResources.ResourceLookup.Lookup(10362)) + (utcOffset > 0f ? (StringResources.ResourceLookup.Lookup(10374)) : (string.Empty))
+                                    + (utcOffset.ToString(StringResources.ResourceLookup.Lookup(10380)))
                                     + (StringResources.ResourceLookup.Lookup(10390));
                             }
                         }
@@ -525,7 +525,7 @@ namespace Timer
                         break;
                 }
                 /**********************************************
-                * Field sense and magnetometer 
+                * Prayer times
                 ***********************************************/
                 if (MDIParent.GetDeviceCode() == eDeviceCode.Magnetometer)
                 {
@@ -543,22 +543,22 @@ namespace Timer
                         case 0x20:
                             // Settings bytes 43 and 44 are printed as raw numbers. The same bytes
                             // are reused in the RFOnlyMag block below.
-                            int dig = DeviceDevice.GetSettingsBlock()[43];
-                            int ana = DeviceDevice.GetSettingsBlock()[44];
+                            int fajrAngle = DeviceDevice.GetSettingsBlock()[43];
+                            int ishaAngle = DeviceDevice.GetSettingsBlock()[44];
                             GPSOutputDataWindow.Text += (cr);
                             GPSOutputDataWindow.Text += (tab)
                                 + (Language.GetInstance().Localize(StringResources.ResourceLookup.Lookup(10512)))
                                 + (StringResources.ResourceLookup.Lookup(10534))
                                 + (Language.GetInstance().Localize(StringResources.ResourceLookup.Lookup(10544)))
                                 + (StringResources.ResourceLookup.Lookup(10562))
-                                + (dig);
+                                + (fajrAngle);
                             GPSOutputDataWindow.Text += (cr);
                             GPSOutputDataWindow.Text += (tab)
                                 + (Language.GetInstance().Localize(StringResources.ResourceLookup.Lookup(10576)))
                                 + (StringResources.ResourceLookup.Lookup(10598))
                                 + (Language.GetInstance().Localize(StringResources.ResourceLookup.Lookup(10608)))
                                 + (StringResources.ResourceLookup.Lookup(10626))
-                                + (ana);
+                                + (ishaAngle);
                             break;
                     }
                 }
@@ -576,14 +576,14 @@ namespace Timer
                             GPSOutputDataWindow.Text += (Language.GetInstance().Localize(StringResources.ResourceLookup.Lookup(10728)));
                             break;
                         case 0x20:
-                            int deviceComp = DeviceDevice.GetSettingsBlock()[42];
+                            int method = DeviceDevice.GetSettingsBlock()[42];
                             GPSOutputDataWindow.Text += cr;
                             GPSOutputDataWindow.Text += (tab) + Language.GetInstance().Localize(StringResources.ResourceLookup.Lookup(10754));
                             GPSOutputDataWindow.Text += StringResources.ResourceLookup.Lookup(10776);
-                            // deviceComp values 0 to 6 each have a label, and only 6 also prints
+                            // method values 0 to 6 each have a label, and only 6 also prints
                             // the two raw values from bytes 43 and 44. Any other byte prints
                             // nothing after the label.
-                            switch (deviceComp)
+                            switch (method)
                             {
                                 case 0x00:
                                     GPSOutputDataWindow.Text += (Language.GetInstance().Localize(StringResources.ResourceLookup.Lookup(10784)));
@@ -605,22 +605,22 @@ namespace Timer
                                     break;
                                 case 0x06:
                                     GPSOutputDataWindow.Text += (Language.GetInstance().Localize(StringResources.ResourceLookup.Lookup(10886)));
-                                    int digc = DeviceDevice.GetSettingsBlock()[43];
-                                    int anac = DeviceDevice.GetSettingsBlock()[44];
+                                    int fajrAngle = DeviceDevice.GetSettingsBlock()[43];
+                                    int ishaAngle = DeviceDevice.GetSettingsBlock()[44];
                                     GPSOutputDataWindow.Text += (cr);
                                     GPSOutputDataWindow.Text += (tab)
                                         + (Language.GetInstance().Localize(StringResources.ResourceLookup.Lookup(10908)))
                                         + (StringResources.ResourceLookup.Lookup(10930))
                                         + (Language.GetInstance().Localize(StringResources.ResourceLookup.Lookup(10940)))
                                         + (StringResources.ResourceLookup.Lookup(10958))
-                                        + (digc);
+                                        + (fajrAngle);
                                     GPSOutputDataWindow.Text += (cr);
                                     GPSOutputDataWindow.Text += (tab)
                                         + (Language.GetInstance().Localize(StringResources.ResourceLookup.Lookup(10972)))
                                         + (StringResources.ResourceLookup.Lookup(10994))
                                         + (Language.GetInstance().Localize(StringResources.ResourceLookup.Lookup(11004)))
                                         + (StringResources.ResourceLookup.Lookup(11022))
-                                        + (anac);
+                                        + (ishaAngle);
                                     break;
                             }
                             break;
@@ -683,7 +683,7 @@ namespace Timer
         /// Maps 0 to 6 to localized text. Any other value returns string.Empty rather than
         /// throwing.
         /// </summary>
-        private string speconv_GetText (int stat)
+        private string GetDayText (int stat)
         {
             string text = string.Empty;
             Language lg = Language.GetInstance();
@@ -717,7 +717,7 @@ namespace Timer
         /// Maps 1 to 12 to localized text, and the case order does not matter. 0 and values above
         /// 12 return string.Empty.
         /// </summary>
-        private string gpsstat_GetText (int stat)
+        private string GetMonthText (int stat)
         {
             string text = string.Empty;
             Language lg = Language.GetInstance();
