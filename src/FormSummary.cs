@@ -128,7 +128,7 @@ namespace Timer
             this.buttonWrite.TabIndex = 1;
             this.buttonWrite.Text = StringResources.ResourceLookup.Lookup(8440);
             this.buttonWrite.UseVisualStyleBackColor = true;
-            this.buttonWrite.Click += new System.EventHandler(this.buttonCopy_Click);
+            this.buttonWrite.Click += new System.EventHandler(this.buttonWrite_Click);
             // 
             // FormSummary
             // 
@@ -663,7 +663,7 @@ namespace Timer
         /// The form is hidden before the owner's WriteDevice runs. When no owner form exists, it
         /// only closes.
         /// </summary>
-        private void buttonCopy_Click (object sender, EventArgs e)
+        private void buttonWrite_Click (object sender, EventArgs e)
         {
             if (fromDevice != null)
             {
