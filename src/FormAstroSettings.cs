@@ -620,9 +620,9 @@ namespace Timer
                         // tenths of an hour. For example, bytes 253 and 226 read as -3 and -30, so
                         // -30 / 6 = -5, and (-3*10 + -5) / 10 = -3.5.
                         sbyte timeSyncMin = (sbyte)(((sbyte)_device.GetSettingsBlock()[40]) / 6);
-                        float m123_fTimeSync = ((float)(timeSyncHour * 10 + timeSyncMin)) / 10.0f;
+                        float fTimeSync = ((float)(timeSyncHour * 10 + timeSyncMin)) / 10.0f;
 
-                        ComboBoxOffSet.SelectedIndex = ConvertToIndexOffSet(m123_fTimeSync);
+                        ComboBoxOffSet.SelectedIndex = ConvertToIndexOffSet(fTimeSync);
                     }
 
                     load = false;
@@ -959,9 +959,9 @@ namespace Timer
         }
 
         /// <summary>
-        /// Inverse of the overload above. For example, index 23 gives 0.0 and index 47 gives +12.0.
+        /// Inverse of ConvertToIndexOffSet. For example, index 23 gives 0.0 and index 47 gives +12.0.
         /// </summary>
-        private float ConvertToIndexOffSet(int index)
+        private float ConvertIndexToOffSet(int index)
         {
             float minOffSet = -11.5f;
             return minOffSet + (index * 0.5f);
@@ -1018,10 +1018,10 @@ namespace Timer
 
                 _device.GetHeaderBlock()[3] = (byte)(_device.GetHeaderBlock()[3] | (byte)(0x40));
 
-                float offSet = ConvertToIndexOffSet(ComboBoxOffSet.SelectedIndex);
-                int m123_iColectTimeSyncTemp = (int)(10 * offSet);
-                int timeSyncMinutes = m123_iColectTimeSyncTemp % 10;
-                int timeSyncHours = (m123_iColectTimeSyncTemp - timeSyncMinutes) / 10;
+                float offSet = ConvertIndexToOffSet(ComboBoxOffSet.SelectedIndex);
+                int iTimeSyncTenths = (int)(10 * offSet);
+                int timeSyncMinutes = iTimeSyncTenths % 10;
+                int timeSyncHours = (iTimeSyncTenths - timeSyncMinutes) / 10;
 
                 _device.GetSettingsBlock()[39] = (byte)timeSyncHours;
                 _device.GetSettingsBlock()[40] = (byte)(timeSyncMinutes * 6);
