@@ -56,14 +56,14 @@ namespace Timer
             this.okButton.TabIndex = 2;
             this.okButton.Text = StringResources.ResourceLookup.GetString(28832);
             this.okButton.UseVisualStyleBackColor = true;
-            this.okButton.Click += new global::System.EventHandler(Button_Click);
+            this.okButton.Click += new global::System.EventHandler(okButton_Click);
             this.cancelButton.Location = new global::System.Drawing.Point(86, 48);
             this.cancelButton.Name = StringResources.ResourceLookup.GetString(28846);
             this.cancelButton.Size = new global::System.Drawing.Size(50, 23);
             this.cancelButton.TabIndex = 3;
             this.cancelButton.Text = StringResources.ResourceLookup.GetString(28874);
             this.cancelButton.UseVisualStyleBackColor = true;
-            this.cancelButton.Click += new global::System.EventHandler(Button_Click_1);
+            this.cancelButton.Click += new global::System.EventHandler(cancelButton_Click);
             this.AutoScaleDimensions = new global::System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = global::System.Windows.Forms.AutoScaleMode.Font;
             base.ClientSize = new global::System.Drawing.Size(150, 83);
@@ -90,7 +90,7 @@ namespace Timer
             ChangeLanguage();
         }
         
-        private void Button_Click(object sender, global::System.EventArgs e)
+        private void okButton_Click(object sender, global::System.EventArgs e)
         {
             ushort num = 0;
             // An empty box stores a PIN of 0. A value above 65535 or text that is not a number
@@ -121,7 +121,7 @@ namespace Timer
             return global::System.Windows.Forms.DialogResult.Cancel;
         }
         
-        private void Button_Click_1(object sender, global::System.EventArgs e)
+        private void cancelButton_Click(object sender, global::System.EventArgs e)
         {
             // Closes without writing to the settings block, so PromptForPin reports Cancel.
             this.DialogResult = DialogResult.Cancel;
